@@ -1,0 +1,16 @@
+/*
+ * Logs game_resumed under gameplay, valued at the score at the moment the command runs.
+ */
+using CalsaLio.Score;
+
+namespace CalsaLio.Analytics.Commands {
+    public class GameResumeAnalyticsCommand : AnalyticsCommand {
+        [Inject] private IScoreModel score;
+
+        public override void Execute() {
+            analytics.LogEvent(Event(AnalyticsCategory.Gameplay.GAME_RESUMED)
+                .ST1(AnalyticsCategory.GAMEPLAY)
+                .Value(score.CurrentScore));
+        }
+    }
+}

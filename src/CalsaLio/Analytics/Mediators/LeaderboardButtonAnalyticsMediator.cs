@@ -1,0 +1,19 @@
+using CalsaLio.Analytics.Models;
+using CalsaLio.GameplayUI.BottomMenu;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Analytics.Mediators
+{
+    public class LeaderboardButtonAnalyticsMediator : HButtonMediator<LeaderboardButton>
+    {
+        [Inject] private IAnalyticsService analytics;
+        [Inject] private AnalyticsEventFactory factory;
+        [Inject] private GameStateAnalyticsModel gameStateAnalytics;
+        
+        protected override void OnClick()
+        {
+            analytics.LogEvent(factory.CreateEvent("rank_clicked")
+                .ST1("menu").ST2("button").ST3(gameStateAnalytics.State));
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using CalsaLio.Settings;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Analytics.Mediators
+{
+    public class SfxAnalyticsMediator : HToggleMediator<SfxToggle>
+    {
+        [Inject] private IAnalyticsService analytics;
+        [Inject] private AnalyticsEventFactory factory;
+        
+        protected override void OnClick(bool value)
+        {
+            LogEvent(value ? "sound_turned_on" : "sound_turned_off");
+        }
+        
+        private void LogEvent(string eventName)
+        {
+            analytics.LogEvent(factory.CreateEvent(eventName)
+                .ST1("menu").ST2("options"));
+        }
+    }
+}

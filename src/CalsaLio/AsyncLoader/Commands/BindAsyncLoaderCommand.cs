@@ -1,0 +1,22 @@
+using CalsaLio.Ads.Signals;
+using CalsaLio.Strange;
+
+namespace CalsaLio.AsyncLoader.Commands
+{
+    public class BindAsyncLoaderCommand : HBindCommand
+    {
+        public override void Execute()
+        {
+            injectionBinder.Bind<IAsyncLoaderModel>()
+                .To<AsyncLoaderModel>()
+                .ToSingleton()
+                .CrossContext();
+            
+            commandBinder.Bind<OnAdShowSignal>()
+                .To<ShowAsyncLoaderCommand>();
+            
+            commandBinder.Bind<OnAdCompleteSignal>()
+                .To<HideAsyncLoaderCommand>();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+namespace CalsaLio.Audio.API
+{
+    #region SFX
+
+    [Serializable]
+    public class SfxData
+    {
+        public SfxType type;
+        public AudioClip clip;
+        public float delay;
+        
+        [Range(0f, 1f)]
+        public float volume = 1f;
+    }
+
+    #endregion
+}

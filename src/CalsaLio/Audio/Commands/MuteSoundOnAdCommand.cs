@@ -1,0 +1,10 @@
+namespace CalsaLio.Audio.Commands
+{
+    public class MuteSoundOnAdCommand : HAdSoundCommand
+    {
+        public override void Execute()
+        {
+            DisableMusic();
+        }
+    }
+}

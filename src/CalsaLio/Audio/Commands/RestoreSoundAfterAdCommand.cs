@@ -1,0 +1,10 @@
+namespace CalsaLio.Audio.Commands
+{
+    public class RestoreSoundAfterAdCommand : HAdSoundCommand
+    {
+        public override void Execute()
+        {
+            RestoreMusic();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Auth
+{
+    public class OnAuthenticateSignal : HSignal<AuthData>
+    {
+    }
+}

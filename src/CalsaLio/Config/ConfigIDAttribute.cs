@@ -1,0 +1,11 @@
+/*
+ * An empty PropertyAttribute that carries no data and only marks a field.
+ */
+using UnityEngine;
+
+namespace CalsaLio.Config
+{
+    public class ConfigIDAttribute : PropertyAttribute
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Config
+{
+    public class OnConfigChangeSignal : HSignal
+    {
+    }
+}

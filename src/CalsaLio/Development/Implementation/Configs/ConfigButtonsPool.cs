@@ -1,0 +1,4 @@
+namespace CalsaLio.Development.Implementation.Configs
+{
+	public class ConfigButtonsPool : MonoPool<ConfigButton> { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine.UI;
+
+namespace CalsaLio.Development.Implementation.Configs
+{
+	public class UITextsPool : MonoPool<Text> {}
+}

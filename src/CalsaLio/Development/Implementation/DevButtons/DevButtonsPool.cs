@@ -1,0 +1,4 @@
+namespace CalsaLio.Development.Implementation.DevButtons
+{
+	public class DevButtonsPool : MonoPool<DevButton> { }
+}

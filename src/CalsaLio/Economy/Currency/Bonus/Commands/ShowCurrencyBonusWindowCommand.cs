@@ -1,0 +1,17 @@
+using CalsaLio.Strange;
+using CalsaLio.Windows.Factory;
+
+namespace CalsaLio.Economy.Currency.Bonus.Commands
+{
+	public class ShowCurrencyBonusWindowCommand : HCommand
+	{
+		[Inject] private int amount;
+		[Inject] private WindowFactory windowFactory;
+		
+		public override void Execute()
+		{
+			var constructor = new CurrencyBonusWindowConstructor(amount);
+			windowFactory.CreateWindow<CurrencyBonusWindow, CurrencyBonusWindowConstructor>(constructor).Show();
+		}
+	}
+}

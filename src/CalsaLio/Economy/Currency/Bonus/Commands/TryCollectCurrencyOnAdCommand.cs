@@ -1,0 +1,19 @@
+using CalsaLio.Ads.Data;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Economy.Currency.Bonus.Commands
+{
+	public class TryCollectCurrencyOnAdCommand : HCommand
+	{
+		[Inject] private AdResultData resultData;
+		[Inject] private ICurrencyBonusModel currencyBonus;
+	
+		public override void Execute()
+		{
+			if (resultData.placement == AdPlacement.Currency && resultData.result == AdResult.Finished)
+			{
+				currencyBonus.Collect();
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Economy.Currency
+{
+    public class OnSoftCurrencySignal : HSignal<int>
+    {
+    }
+}

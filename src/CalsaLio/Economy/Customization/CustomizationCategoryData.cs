@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace CalsaLio.Economy.Customization
+{
+    [Serializable]
+    public class CustomizationCategoryData
+    {
+        public string id;
+        public int defaultItemIndex;
+        public List<CustomizationItemData> items;
+    }
+}

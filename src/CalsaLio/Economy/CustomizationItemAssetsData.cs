@@ -1,0 +1,13 @@
+using System;
+using CalsaLio.API;
+using UnityEngine;
+
+namespace CalsaLio.Economy
+{
+    [Serializable]
+    public class CustomizationItemAssetsData
+    {
+        public CustomizationID id;
+        public Sprite icon;
+    }
+}

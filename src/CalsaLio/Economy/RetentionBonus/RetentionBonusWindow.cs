@@ -1,0 +1,55 @@
+using DG.Tweening;
+using CalsaLio.Windows;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace CalsaLio.Economy.RetentionBonus
+{
+    [RequireComponent(typeof(CanvasGroup))]
+    public class RetentionBonusWindow : Window
+    {
+        [SerializeField] private Image itemIcon;
+        [SerializeField] private Transform rightRosetteTransform;
+        [SerializeField] private Transform leftRosetteTransform;
+        
+        [SerializeField] private float rosettesAngularLoopDuration = 10f;
+        private readonly Vector3 fullLapRotationValue = new Vector3(0, 0, 360);
+        
+        private Sequence rosettesSequence;
+
+        public void SetIcon(Sprite icon)
+        {
+            itemIcon.sprite = icon;
+            gameObject.SetActive(true);
+        }
+
+        protected override void OnShow()
+        {
+            StartAnimations();
+        }
+        
+        private void StartAnimations()
+        {
+            var duration = rosettesAngularLoopDuration;
+            
+            rosettesSequence = DOTween.Sequence();
+            rosettesSequence.Append(rightRosetteTransform
+                .DOBlendableLocalRotateBy(fullLapRotationValue, duration, RotateMode.LocalAxisAdd)
+                .SetEase(Ease.Linear));
+            rosettesSequence.Join(leftRosetteTransform
+                .DOBlendableLocalRotateBy(fullLapRotationValue * -1, duration, RotateMode.LocalAxisAdd)
+                .SetEase(Ease.Linear));
+            rosettesSequence.SetLoops(-1);
+            rosettesSequence.Play();
+        }
+
+        protected override void OnHide()
+        {
+            if (rosettesSequence != null)
+            {
+                rosettesSequence.Kill();
+                rosettesSequence = null;
+            }
+        }
+    }
+}

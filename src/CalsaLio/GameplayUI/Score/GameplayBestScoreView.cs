@@ -1,0 +1,8 @@
+using CalsaLio.Score;
+
+namespace CalsaLio.GameplayUI.Score
+{
+    public class GameplayBestScoreView : BestScoreView
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Windows;
+
+namespace CalsaLio.Leaderboards
+{
+    public class LeaderboardWindow : Window
+    {
+    }
+}

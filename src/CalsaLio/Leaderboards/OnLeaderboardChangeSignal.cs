@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Leaderboards
+{
+    public class OnLeaderboardChangeSignal : HSignal<List<LeaderboardNodeData>>
+    {
+    }
+}

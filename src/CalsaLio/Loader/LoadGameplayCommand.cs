@@ -1,0 +1,32 @@
+using CalsaLio.AsyncLoader;
+using CalsaLio.Strange;
+using CalsaLio.Utils;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+namespace CalsaLio.Loader
+{
+    public class LoadGameplayCommand : HCommand
+    {
+        [Inject] private IAsyncLoaderModel asyncLoader;
+
+        public override void Execute()
+        {
+            Retain();
+            CoroutineManager.StartCoroutine(ReloadGameplay());
+        }
+
+        private IEnumerator ReloadGameplay()
+        {
+            asyncLoader.TryShow(true);
+            if (SceneUtils.IsSceneLoaded(SceneName.GAMEPLAY))
+            {
+                yield return SceneManager.UnloadSceneAsync(SceneName.GAMEPLAY);
+            }
+            yield return SceneManager.LoadSceneAsync(SceneName.GAMEPLAY, LoadSceneMode.Additive);
+            SceneManager.SetActiveScene(SceneManager.GetSceneByName(SceneName.GAMEPLAY));
+            asyncLoader.TryHide();
+            Release();
+        }
+    }
+}

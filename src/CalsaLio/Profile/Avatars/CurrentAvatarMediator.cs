@@ -1,0 +1,28 @@
+using CalsaLio.Strange;
+using UnityEngine;
+
+namespace CalsaLio.Profile.Avatars
+{
+    public class CurrentAvatarMediator : HMediator<CurrentAvatarView>
+    {
+        [Inject] private IProfileModel profile;
+        [Inject] private AvatarsFactory avatarsFactory;
+
+        public override void OnRegister()
+        {
+            profile.OnAvatar.AddListener(ChangeAvatarSprite);
+            ChangeAvatarSprite(profile.Avatar);
+        }
+
+        private void ChangeAvatarSprite(int avatarID)
+        {
+            Sprite avatarSprite = avatarsFactory.GetAvatar(avatarID);
+            view.SetSprite(avatarSprite);
+        }
+
+        public override void OnRemove()
+        {
+            profile.OnAvatar.RemoveListener(ChangeAvatarSprite);
+        }
+    }
+}

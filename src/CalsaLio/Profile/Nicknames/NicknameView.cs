@@ -1,0 +1,47 @@
+using CalsaLio.Utils.Extensions;
+using strange.extensions.mediation.impl;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace CalsaLio.Profile.Nicknames
+{
+    [RequireComponent(typeof(InputField))]
+    public class NicknameView : View
+    {
+        private InputField nicknameInput;
+        private InputField NicknameInput
+        {
+            get
+            {
+                if (nicknameInput == null)
+                {
+                    nicknameInput = GetComponent<InputField>();
+                }
+                return nicknameInput;
+            }
+        }
+
+        public string Nickname
+        {
+            set { NicknameInput.text = value; }
+        }
+
+        public event UnityAction<string> OnInput;
+
+        private void OnEnable()
+        {
+            NicknameInput.onEndEdit.AddListener(OnEndEdit);
+        }
+
+        private void OnDisable()
+        {
+            NicknameInput.onEndEdit.RemoveListener(OnEndEdit);
+        }
+
+        private void OnEndEdit(string value)
+        {
+            OnInput.Dispatch(NicknameInput.text);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Binds both score signals, and IScoreModel to ScoreModel, as cross-context singletons; the
+ * signals need binding because ScoreModel has them injected.
+ */
+using CalsaLio.Strange;
+
+namespace CalsaLio.Score {
+    public class BindScoreCommand : HBindCommand {
+        public override void Execute() {
+            injectionBinder.Bind<OnCurrentScoreChangeSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<OnBestScoreChangeSignal>().ToSingleton().CrossContext();            
+            injectionBinder.Bind<IScoreModel>().To<ScoreModel>().ToSingleton().CrossContext();
+        }
+    }
+}

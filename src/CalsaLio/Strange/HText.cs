@@ -1,0 +1,26 @@
+/*
+ * View that sets the text of the Text component on the same object, looking the component up once
+ * and caching it.
+ */
+using strange.extensions.mediation.impl;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace CalsaLio.Strange
+{
+    [RequireComponent(typeof(Text))]
+    public class HText : View
+    {
+        private Text textField;
+    
+        private Text TextField
+        {
+            get { return textField != null ? textField : textField = GetComponent<Text>(); }
+        }
+
+        public void SetText(string text)
+        {
+            TextField.text = text;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace H.Framework.Config
+{
+    using System.Collections.Generic;
+    using UnityEngine;
+
+    public class ConfigsHolder : MonoBehaviour
+    {
+        [SerializeField]
+        private List<AbstractConfig> configs = new List<AbstractConfig>();
+        public List<AbstractConfig> Configs { get => configs; set => configs = value; }
+    }
+}

@@ -1,0 +1,30 @@
+using H.Games.Slings.CoreModules;
+using UnityEngine;
+
+namespace H.Games.Slings.Customisation {
+
+    public class TopBoxCustomisation : MonoBehaviour {
+
+        [SerializeField] private SpriteRenderer topBoxSprite;
+
+        private void OnEnable() {
+            GamestateController.Instance.OnBasketChanged += UpdateBasket;
+        }
+
+        private void OnDisable() {
+            if (GamestateController.Instance != null)
+                GamestateController.Instance.OnBasketChanged -= UpdateBasket;
+        }
+
+        private void Awake() {
+            UpdateBasket();
+        }
+
+        private void UpdateBasket() {
+            BasketCustomisationData basketCustomisationData = Core.Customisation.GetCurrentBasketData();
+            topBoxSprite.sprite = basketCustomisationData.TopSprite;
+        }
+
+    }
+
+}

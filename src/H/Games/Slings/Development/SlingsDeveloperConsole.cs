@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace H.Games.Slings.Development
+{
+
+    public class SlingsDeveloperConsole : MonoBehaviour
+    {
+
+    }
+
+}

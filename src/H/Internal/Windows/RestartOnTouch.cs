@@ -1,0 +1,14 @@
+using H.Common;
+using UnityEngine.EventSystems;
+
+namespace H.Internal.Windows
+{
+    public class RestartOnTouch : UnityEngine.MonoBehaviour, IPointerClickHandler
+    {
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            HCommon.Interstital.ShowRestartAdVideo();
+            HCommon.Game.RestartGame();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+/*
+ * Context event enum whose only member, START, is valued zero.
+ */
+namespace strange.extensions.context.api
+{
+    public enum ContextEvent
+    {
+        START
+    }
+}
