@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using UnityEngine;
 
@@ -25,7 +26,14 @@ namespace CalsaLio.Loader
                 }
                 else
                 {
-                    var data = JsonUtility.FromJson<LaunchData>(www.text);
+                    LaunchData data = null;
+                    try
+                    {
+                        data = JsonUtility.FromJson<LaunchData>(www.text);
+                    }
+                    catch (ArgumentException)
+                    {
+                    }
                     
                     if (data != null)
                     {

@@ -1,0 +1,166 @@
+/*
+ * The console player: it does Unity's part and no more. It loads the first scene of the build
+ * order, runs frames on the simulated clock, delivers input and "renders" by printing.
+ * Lines on standard input:
+ *   tap <object name or path>   pointer down, up and click on that active object, then one frame
+ *   type <name> <text>          sets an input field's text, then ends the edit, then one frame
+ *   back                        Escape for one frame
+ *   wait <seconds>              runs frames for that long on the simulated clock
+ *   screen                      prints the active objects under each canvas
+ *   quit                        ends the run
+ * With no more input it runs frames in real time until the program quits.
+ */
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using CalsaLio.Loader;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("Scene loaded: " + scene.name);
+            EngineLoop.Boot(SceneName.TargetOrder);
+            EngineLoop.RunFrame();
+
+            string line;
+            while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+            {
+                Run(line.Trim());
+            }
+            while (!EngineLoop.QuitRequested)
+            {
+                EngineLoop.RunFrame();
+                Thread.Sleep((int) (EngineLoop.FRAME_TIME * 1000));
+            }
+            EngineLoop.Quit();
+            Console.WriteLine("Application quit");
+        }
+
+        private static void Run(string line)
+        {
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string argument = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0])
+            {
+                case "":
+                    return;
+                case "tap":
+                    GameObject target = Find(argument);
+                    if (target != null)
+                    {
+                        EventSystem.Tap(target);
+                        EngineLoop.RunFrame();
+                    }
+                    return;
+                case "type":
+                    string[] field = argument.Split(new[] { ' ' }, 2);
+                    GameObject input = Find(field[0]);
+                    InputField inputField = input != null ? input.GetComponent<InputField>() : null;
+                    if (inputField != null)
+                    {
+                        inputField.text = field.Length > 1 ? field[1] : string.Empty;
+                        inputField.onEndEdit.Invoke(inputField.text);
+                        EngineLoop.RunFrame();
+                    }
+                    else if (input != null)
+                    {
+                        Console.WriteLine("Not an input field: " + field[0]);
+                    }
+                    return;
+                case "back":
+                    Input.PressKey(KeyCode.Escape);
+                    EngineLoop.RunFrame();
+                    return;
+                case "wait":
+                    float seconds = float.Parse(argument, CultureInfo.InvariantCulture);
+                    for (float t = 0; t < seconds - 0.0001f && !EngineLoop.QuitRequested; t += EngineLoop.FRAME_TIME)
+                    {
+                        EngineLoop.RunFrame();
+                    }
+                    return;
+                case "screen":
+                    PrintScreen();
+                    return;
+                case "quit":
+                    Application.Quit();
+                    return;
+                default:
+                    Console.WriteLine("Unknown command: " + line);
+                    return;
+            }
+        }
+
+        private static GameObject Find(string nameOrPath)
+        {
+            GameObject found = Object.FindObjectsOfType<Transform>()
+                .Select(t => t.gameObject)
+                .FirstOrDefault(go => PathOf(go.transform) == nameOrPath || PathOf(go.transform).EndsWith("/" + nameOrPath) || go.name == nameOrPath);
+            if (found == null)
+            {
+                Console.WriteLine("No active object: " + nameOrPath);
+            }
+            return found;
+        }
+
+        private static string PathOf(Transform transform)
+        {
+            return transform.parent == null ? transform.name : PathOf(transform.parent) + "/" + transform.name;
+        }
+
+        private static void PrintScreen()
+        {
+            Console.WriteLine("--- screen ---");
+            foreach (Canvas canvas in Object.FindObjectsOfType<Canvas>().Where(c => c.rootCanvas == c).OrderBy(c => c.sortingOrder))
+            {
+                Print(canvas.transform, 0);
+            }
+            Console.WriteLine("--- end ---");
+        }
+
+        private static void Print(Transform transform, int depth)
+        {
+            if (!transform.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            var text = new StringBuilder(new string(' ', depth * 2)).Append(transform.name);
+            foreach (Component component in transform.gameObject.GetComponents<Component>())
+            {
+                switch (component)
+                {
+                    case Text label when label.enabled:
+                        text.Append(" \"").Append(label.text).Append('"');
+                        break;
+                    case TMP_Text label when label.enabled:
+                        text.Append(" \"").Append(label.text).Append('"');
+                        break;
+                    case Toggle toggle:
+                        text.Append(toggle.isOn ? " [on]" : " [off]");
+                        break;
+                    case InputField inputField:
+                        text.Append(" [").Append(inputField.text).Append(']');
+                        break;
+                    case Image image when image.enabled && image.sprite != null:
+                        text.Append(" <").Append(image.sprite.name).Append('>');
+                        break;
+                }
+            }
+            Console.WriteLine(text);
+            foreach (Transform child in transform)
+            {
+                Print(child, depth + 1);
+            }
+        }
+    }
+}

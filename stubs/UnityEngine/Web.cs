@@ -1,0 +1,75 @@
+// Stand-in for Unity's WWW, written for this project; not Unity's code. It makes a real HTTP GET.
+// The setting CALSALIO_WWW_HOST (for example http://127.0.0.1:8080) sends every request to that
+// host instead of the one in the URL, so a server on this machine can answer. The request runs to
+// its end (or its 10 s timeout) the first time the caller asks whether it is done: on the
+// simulated clock it is one long frame.
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        private readonly Task<(string text, string error)> request;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            string host = Environment.GetEnvironmentVariable("CALSALIO_WWW_HOST");
+            if (!string.IsNullOrEmpty(host))
+            {
+                var uri = new Uri(url);
+                url = host.TrimEnd('/') + uri.PathAndQuery;
+            }
+            request = Get(url);
+        }
+
+        public string url { get; }
+
+        public bool isDone
+        {
+            get
+            {
+                request.Wait();
+                return true;
+            }
+        }
+
+        public string text
+        {
+            get { return isDone ? request.Result.text : null; }
+        }
+
+        public string error
+        {
+            get { return isDone ? request.Result.error : null; }
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !isDone; }
+        }
+
+        private static async Task<(string, string)> Get(string url)
+        {
+            try
+            {
+                using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
+                {
+                    string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+                    return response.IsSuccessStatusCode ? (body, null) : (body, (int) response.StatusCode + " " + response.ReasonPhrase);
+                }
+            }
+            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
+            {
+                return (string.Empty, e.Message);
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
