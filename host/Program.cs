@@ -69,8 +69,7 @@ namespace Host
                     InputField inputField = input != null ? input.GetComponent<InputField>() : null;
                     if (inputField != null)
                     {
-                        inputField.text = field.Length > 1 ? field[1] : string.Empty;
-                        inputField.onEndEdit.Invoke(inputField.text);
+                        inputField.TypeAndEndEdit(field.Length > 1 ? field[1] : string.Empty);
                         EngineLoop.RunFrame();
                     }
                     else if (input != null)

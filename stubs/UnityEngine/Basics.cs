@@ -66,6 +66,11 @@ namespace UnityEngine
             Write("Warning", string.Format(format, args));
         }
 
+        public static void LogWarningFormat(Object context, string format, params object[] args)
+        {
+            Write("Warning", string.Format(format, args));
+        }
+
         public static void LogError(object message)
         {
             Write("Error", message);

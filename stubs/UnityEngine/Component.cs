@@ -176,6 +176,11 @@ namespace UnityEngine
             localScale = other.localScale;
         }
 
+        public void Rotate(Vector3 axis, float angle)
+        {
+            localEulerAngles += axis * angle;
+        }
+
         public Transform Find(string path)
         {
             Transform current = this;

@@ -8,6 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -20,6 +21,8 @@ namespace UnityEngine
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<(Object target, float time)> pendingDestroys = new List<(Object, float)>();
         private static readonly MainThreadContext mainThread = new MainThreadContext();
+        private static readonly List<(float time, Action action)> timers = new List<(float, Action)>();
+        private static readonly MainThreadScheduler scheduler = new MainThreadScheduler();
 
         public static bool QuitRequested { get; internal set; }
 
@@ -32,9 +35,27 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
+            RunOnMainLoop(Frame);
+        }
+
+        // Runs the action as a task on the main loop's scheduler, so that the continuations it
+        // starts (ContinueWith, await) run on the main loop in a later frame, not on a pool thread.
+        public static void RunOnMainLoop(Action action)
+        {
+            var task = new Task(action);
+            task.RunSynchronously(scheduler);
+            if (task.Exception != null)
+            {
+                Debug.LogException(task.Exception.InnerException);
+            }
+        }
+
+        private static void Frame()
+        {
             Time.Advance();
             SceneManager.ProcessOperations();
             mainThread.RunQueued();
+            scheduler.RunQueued();
             RunStarts();
             foreach (MonoBehaviour mb in behaviours.ToList())
             {
@@ -52,8 +73,32 @@ namespace UnityEngine
                 }
             }
             StepCoroutines(true);
+            RunTimers();
             Input.EndFrame();
             RunDestroys();
+        }
+
+        // For the stand-ins of outside services: runs the action on the main loop once the given
+        // time (unscaled) has passed.
+        public static void Schedule(float delay, Action action)
+        {
+            timers.Add((Time.unscaledTime + delay, action));
+        }
+
+        private static void RunTimers()
+        {
+            foreach ((float time, Action action) timer in timers.Where(t => t.time <= Time.unscaledTime + 0.0001f).ToList())
+            {
+                timers.Remove(timer);
+                try
+                {
+                    timer.action();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
         }
 
         public static void SendToAll(string message, params object[] args)
@@ -315,6 +360,54 @@ namespace UnityEngine
                 return;
             }
             StopCoroutine(coroutine);
+        }
+
+        private sealed class MainThreadScheduler : TaskScheduler
+        {
+            private readonly Thread thread = Thread.CurrentThread;
+            private readonly Queue<Task> queue = new Queue<Task>();
+
+            protected override void QueueTask(Task task)
+            {
+                lock (queue)
+                {
+                    queue.Enqueue(task);
+                }
+            }
+
+            protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued)
+            {
+                return Thread.CurrentThread == thread && TryExecuteTask(task);
+            }
+
+            protected override IEnumerable<Task> GetScheduledTasks()
+            {
+                lock (queue)
+                {
+                    return queue.ToArray();
+                }
+            }
+
+            internal void RunQueued()
+            {
+                while (true)
+                {
+                    Task task;
+                    lock (queue)
+                    {
+                        if (queue.Count == 0)
+                        {
+                            return;
+                        }
+                        task = queue.Dequeue();
+                    }
+                    TryExecuteTask(task);
+                    if (task.Exception != null)
+                    {
+                        Debug.LogException(task.Exception.InnerException);
+                    }
+                }
+            }
         }
 
         private sealed class MainThreadContext : SynchronizationContext

@@ -123,6 +123,8 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
+        public int pixelDragThreshold = 10;
+
         // Host input: pointer down, up and click on the object, each sent to the nearest object up
         // its hierarchy that handles it.
         public static void Tap(GameObject target)
@@ -305,9 +307,12 @@ namespace UnityEngine.UI
         {
         }
 
+        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
+
         [SerializeField] private string m_Text = string.Empty;
 
         public int characterLimit;
+        public OnValidateInput onValidateInput;
         public Text textComponent;
         public Graphic placeholder;
         public SubmitEvent onEndEdit = new SubmitEvent();
@@ -325,6 +330,22 @@ namespace UnityEngine.UI
                     onValueChanged.Invoke(newText);
                 }
             }
+        }
+
+        // Host input: the player types the text character by character, as the keyboard would
+        // send it, then ends the edit.
+        public void TypeAndEndEdit(string typed)
+        {
+            text = string.Empty;
+            foreach (char c in typed)
+            {
+                char added = onValidateInput != null ? onValidateInput(text, text.Length, c) : c;
+                if (added != '\0' && (characterLimit <= 0 || text.Length < characterLimit))
+                {
+                    text += added;
+                }
+            }
+            onEndEdit.Invoke(text);
         }
     }
 }

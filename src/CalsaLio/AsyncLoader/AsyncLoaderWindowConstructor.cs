@@ -20,7 +20,7 @@ namespace CalsaLio.AsyncLoader
 
         public void Construct(AsyncLoaderWindow window)
         {
-            window.fadeMode = fullFade ? WindowFadeMode.FullFade : WindowFadeMode.BackFade;
+            window.fadeMode = fullFade ? WindowFadeMode.Full : WindowFadeMode.Fade;
         }
         
         #endregion

@@ -12,7 +12,7 @@ using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Events;
 using RemoteConfig = global::Firebase.RemoteConfig;
-using static CalsaLio.Utils.PlayerPrefs;
+using CalsaLio.Utils.PlayerPrefs;
 
 namespace CalsaLio.Config
 {

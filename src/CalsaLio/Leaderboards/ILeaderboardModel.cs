@@ -2,7 +2,6 @@
  * Contract for a leaderboard held as a node list and initialized with a user ID. The player's
  * score, nickname and avatar index can be set, and a change signal is exposed.
  */
-using CalsaLio.Leaderboards.Signals;
 using System.Collections.Generic;
 
 namespace CalsaLio.Leaderboards

@@ -11,12 +11,12 @@ namespace CalsaLio.Utils
     {
         public static Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Instance.StartCoroutine(routine);
+            return ((MonoBehaviour) Instance).StartCoroutine(routine);
         }
 
         public static void StopCoroutine(Coroutine routine)
         {
-            Instance.StopCoroutine(routine);
+            ((MonoBehaviour) Instance).StopCoroutine(routine);
         }
 
         private void OnDestroy()

@@ -182,7 +182,7 @@ namespace CalsaLio.Ads.Services {
         /// closing a Continue video early reports Canceled for Continue.
         /// </summary>
         private void OnRewardedVideoClosed(string adUnitID) {
-            var result = rewardedVideoStatus.RewardedReceived ? AdResult.Finished : AdResult.Canceled;
+            var result = rewardedVideoStatus.RewardedReceived ? AdResult.Finished : AdResult.Skipped;
             
             OnAdComplete.Dispatch(new AdResultData(shownPlacement, result, ProviderID));
         }

@@ -5,6 +5,18 @@ namespace CalsaLio.Audio.API
 {
     #region SFX
 
+    public enum SfxType
+    {
+        Tap,
+        Toggle,
+        UntoggleToggle,
+        OpenWindow,
+        CloseWindow,
+        Locked,
+        CoinRewardIntro,
+        CoinRewardExplode
+    }
+
     [Serializable]
     public class SfxData
     {

@@ -4,7 +4,6 @@
  */
 using CalsaLio.API;
 using CalsaLio.Economy.RetentionBonus.Data;
-using CalsaLio.Economy.RetentionBonus.Signals;
 
 namespace CalsaLio.Economy.RetentionBonus
 {

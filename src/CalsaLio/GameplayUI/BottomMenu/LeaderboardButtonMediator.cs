@@ -1,6 +1,5 @@
 using CalsaLio.Leaderboards;
 using CalsaLio.Strange;
-using CalsaLio.Utils.Check;
 using CalsaLio.Windows;
 using CalsaLio.Windows.Factory;
 

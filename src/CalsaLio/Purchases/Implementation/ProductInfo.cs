@@ -31,7 +31,7 @@ namespace CalsaLio.Purchases.Implementation {
 
         /// <summary>
         /// Resolution order is the platform id first (Google on Android, Apple on iPhone, none
-        /// elsewhere). If that is empty, productId is used, but only for RegularProduct; otherwise
+        /// elsewhere). If that is empty, productId is used, but only for Custom; otherwise
         /// the enum name is returned. Example: on Android with no googleProductId and idType NoAds,
         /// the result is "NoAds".
         /// </summary>
@@ -45,7 +45,7 @@ namespace CalsaLio.Purchases.Implementation {
                 }
 
                 if (string.IsNullOrEmpty(shopId)) {
-                    if (!string.IsNullOrEmpty(productId) && idType == ProductIdType.RegularProduct) {
+                    if (!string.IsNullOrEmpty(productId) && idType == ProductIdType.Custom) {
                         return productId;
                     }
 

@@ -2,7 +2,6 @@
  * Contract for a currency bonus with an Amount, a status refresh and a collect call, plus signals
  * for collecting and status changes.
  */
-using CalsaLio.Economy.Currency.Bonus.Signals;
 
 namespace CalsaLio.Economy.Currency.Bonus
 {

@@ -16,7 +16,7 @@ namespace CalsaLio.GameplayUI.Continue.Commands
         {
             if (resultData.placement == AdPlacement.Continue)
             {
-                if (resultData.result == AdResult.Success)
+                if (resultData.result == AdResult.Finished)
                 {
                     gameContinue.Dispatch();
                 }

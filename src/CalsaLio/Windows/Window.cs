@@ -1,35 +1,37 @@
-using H.Framework.Utils;
+using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.Events;
 
-namespace H.Framework.Windows
+namespace CalsaLio.Windows
 {
-    public class Window : CacheBehaviour
+    public class Window : View
     {
         public bool blockInput = true;
         public bool fadeScreen = true;
+        public WindowFadeMode fadeMode;
 
         public int canvasOrder = 1000;
 
-        [SerializeField] private WindowType windowType;
-        public WindowType WindowType => windowType;
-
-        public UnityAction OnWindowShow;
+        public UnityAction OnWindowStart;
         public UnityAction OnMovingToBackground;
         public UnityAction OnMovingToForeground;
         public UnityAction OnWindowHide;
 
+        [Inject] private IWindowModel windowModel;
+
         private IWindowAnimation animation;
         private bool initialized;
 
-        public void Show(bool isBackgroundWindow = false, float delay = -1f)
+        public CanvasGroup CanvasGroup => GetComponent<CanvasGroup>();
+
+        public void Show(float delay = 0)
         {
-            CalsaLio.Windows.ShowWindow(this, delay, isBackgroundWindow);
+            windowModel.Show(this, delay);
         }
 
         public void Hide()
         {
-            CalsaLio.Windows.HideWindow(this);
+            windowModel.Hide(this);
         }
 
         public void CloseButtonClick()
@@ -42,7 +44,7 @@ namespace H.Framework.Windows
             TryInitialize();
             var time = animation.Show();
             OnShow();
-            OnWindowShow?.Invoke();
+            OnWindowStart?.Invoke();
             return time;
         }
 
@@ -67,7 +69,7 @@ namespace H.Framework.Windows
 
         protected virtual IWindowAnimation GetAnimation()
         {
-            return new WindowNullAnimation();
+            return new EmptyWindowAnimation();
         }
 
         protected virtual void OnShow()

@@ -1,6 +1,6 @@
-namespace H.Framework.Windows
+namespace CalsaLio.Windows
 {
-    public class WindowNullAnimation : IWindowAnimation
+    public class EmptyWindowAnimation : IWindowAnimation
     {
         public float Show()
         {

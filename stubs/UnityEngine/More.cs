@@ -1,0 +1,233 @@
+// Stand-in for more of Unity (SystemInfo, Screen, layout groups, animator state behaviours,
+// UnityWebRequest, IAP types, pointer enter and exit), written for this project; not Unity's code.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                string file = Path.Combine(Application.persistentDataPath, "device-id.txt");
+                if (!File.Exists(file))
+                {
+                    File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+                }
+                return File.ReadAllText(file);
+            }
+        }
+
+        public static string deviceModel
+        {
+            get { return "Console host"; }
+        }
+    }
+
+    public static class Screen
+    {
+        public static float dpi = 160f;
+        public static int width = 1080;
+        public static int height = 1920;
+    }
+
+    public abstract class PropertyAttribute : Attribute
+    {
+    }
+
+    public struct AnimatorStateInfo
+    {
+        public float normalizedTime;
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+        }
+
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+        }
+    }
+
+    public sealed class CanvasRenderer : Component
+    {
+        // Depth among the renderers of its canvas: its place in the canvas's hierarchy, drawn in order.
+        [Obsolete("relativeDepth is obsolete")]
+        public int relativeDepth
+        {
+            get
+            {
+                Canvas canvas = GetComponentInParent<Canvas>();
+                int depth = 0;
+                return canvas != null && Count(canvas.transform, transform, ref depth) ? depth : 0;
+            }
+        }
+
+        private static bool Count(Transform node, Transform target, ref int depth)
+        {
+            if (node == target)
+            {
+                return true;
+            }
+            depth++;
+            foreach (Transform child in node)
+            {
+                if (Count(child, target, ref depth))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public interface IPointerEnterHandler : IEventSystemHandler
+    {
+        void OnPointerEnter(PointerEventData eventData);
+    }
+
+    public interface IPointerExitHandler : IEventSystemHandler
+    {
+        void OnPointerExit(PointerEventData eventData);
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract class LayoutGroup : UIBehaviour
+    {
+        public virtual void SetLayoutHorizontal()
+        {
+        }
+    }
+
+    public class HorizontalLayoutGroup : LayoutGroup
+    {
+    }
+
+    public class VerticalLayoutGroup : LayoutGroup
+    {
+    }
+
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
+        {
+        }
+    }
+}
+
+namespace UnityEngine.UI.Extensions
+{
+    public static class RectTransformExtensions
+    {
+        // The canvas the UI element is drawn on: the nearest one up its hierarchy.
+        public static Canvas GetParentCanvas(this RectTransform rect)
+        {
+            return rect.GetComponentInParent<Canvas>();
+        }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        public byte[] data { get; internal set; }
+    }
+
+    public sealed class DownloadHandlerTexture : DownloadHandler
+    {
+        public Texture2D texture { get; internal set; }
+    }
+
+    // A real HTTP GET, finished when the caller first asks whether it is done (see WWW).
+    public class UnityWebRequest : IDisposable
+    {
+        private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        private readonly string url;
+        private Task task;
+
+        public UnityWebRequest(string url)
+        {
+            this.url = url;
+        }
+
+        public DownloadHandler downloadHandler { get; set; }
+        public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
+        public string error { get; private set; }
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            task = Get();
+            task.Wait();
+            var operation = new UnityWebRequestAsyncOperation();
+            operation.Complete();
+            return operation;
+        }
+
+        private async Task Get()
+        {
+            try
+            {
+                using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
+                {
+                    byte[] bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    isHttpError = !response.IsSuccessStatusCode;
+                    error = isHttpError ? (int) response.StatusCode + " " + response.ReasonPhrase : null;
+                    downloadHandler.data = bytes;
+                    if (downloadHandler is DownloadHandlerTexture textureHandler)
+                    {
+                        textureHandler.texture = new Texture2D { name = url };
+                    }
+                }
+            }
+            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
+            {
+                isNetworkError = true;
+                error = e.Message;
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public sealed class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+    }
+
+    public static class UnityWebRequestTexture
+    {
+        public static UnityWebRequest GetTexture(string uri)
+        {
+            return new UnityWebRequest(uri) { downloadHandler = new DownloadHandlerTexture() };
+        }
+    }
+}
+
+namespace UnityEngine.Purchasing
+{
+    public enum ProductType
+    {
+        Consumable,
+        NonConsumable,
+        Subscription
+    }
+
+    public class Product
+    {
+    }
+}
