@@ -9,9 +9,12 @@
  *   screen                      prints the active objects under each canvas
  *   quit                        ends the run
  * With no more input it runs frames in real time until the program quits.
+ * Play takes the lines from any reader, and hands a line it does not know to the caller's handler
+ * (the tests' driver adds its own lines that way).
  */
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -29,14 +32,19 @@ namespace Host
     {
         public static void Main()
         {
+            Play(Console.In, null);
+        }
+
+        public static void Play(TextReader input, Func<string, bool> otherLine)
+        {
             SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("Scene loaded: " + scene.name);
             EngineLoop.Boot(SceneName.TargetOrder);
             EngineLoop.RunFrame();
 
             string line;
-            while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+            while (!EngineLoop.QuitRequested && (line = input.ReadLine()) != null)
             {
-                Run(line.Trim());
+                Run(line.Trim(), otherLine);
             }
             while (!EngineLoop.QuitRequested)
             {
@@ -47,7 +55,7 @@ namespace Host
             Console.WriteLine("Application quit");
         }
 
-        private static void Run(string line)
+        private static void Run(string line, Func<string, bool> otherLine)
         {
             string[] parts = line.Split(new[] { ' ' }, 2);
             string argument = parts.Length > 1 ? parts[1].Trim() : string.Empty;
@@ -95,12 +103,15 @@ namespace Host
                     Application.Quit();
                     return;
                 default:
-                    Console.WriteLine("Unknown command: " + line);
+                    if (otherLine == null || !otherLine(line))
+                    {
+                        Console.WriteLine("Unknown command: " + line);
+                    }
                     return;
             }
         }
 
-        private static GameObject Find(string nameOrPath)
+        public static GameObject Find(string nameOrPath)
         {
             GameObject found = Object.FindObjectsOfType<Transform>()
                 .Select(t => t.gameObject)

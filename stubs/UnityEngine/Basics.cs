@@ -358,7 +358,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            object result = Activator.CreateInstance(type, true);
+            object result = Serialization.CreateInstance(type);
             FromJsonOverwrite(json, result);
             return result;
         }
@@ -400,6 +400,15 @@ namespace UnityEngine
     // type it can serialize.
     internal static class Serialization
     {
+        // As Unity makes serialized objects: through the parameterless constructor when there is
+        // one, else with no constructor run.
+        internal static object CreateInstance(Type type)
+        {
+            return type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+        }
+
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             var seen = new HashSet<string>();

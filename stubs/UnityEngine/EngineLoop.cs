@@ -122,7 +122,7 @@ namespace UnityEngine
         {
             for (int pass = 0; pass < 10; pass++)
             {
-                List<MonoBehaviour> toStart = behaviours.Where(mb => !mb.started && mb.isActiveAndEnabled).ToList();
+                List<MonoBehaviour> toStart = behaviours.Where(mb => !mb.started && mb.isActiveAndEnabled && !IsDestroying(mb)).ToList();
                 if (toStart.Count == 0)
                 {
                     return;
@@ -210,6 +210,27 @@ namespace UnityEngine
         internal static void ScheduleDestroy(Object target, float time)
         {
             pendingDestroys.Add((target, time));
+            if (time <= Time.time)
+            {
+                target.destroying = true;
+            }
+        }
+
+        // An object destroyed in the frame it woke up in never starts.
+        private static bool IsDestroying(MonoBehaviour mb)
+        {
+            if (mb.destroying)
+            {
+                return true;
+            }
+            for (Transform t = mb.transform; t != null; t = t.parent)
+            {
+                if (t.gameObject.destroying)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private static void RunDestroys()

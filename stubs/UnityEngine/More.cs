@@ -1,5 +1,5 @@
 // Stand-in for more of Unity (SystemInfo, Screen, layout groups, animator state behaviours,
-// UnityWebRequest, IAP types, pointer enter and exit), written for this project; not Unity's code.
+// UnityWebRequest, pointer enter and exit), written for this project; not Unity's code.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -127,18 +127,6 @@ namespace UnityEngine.UI
     }
 }
 
-namespace UnityEngine.UI.Extensions
-{
-    public static class RectTransformExtensions
-    {
-        // The canvas the UI element is drawn on: the nearest one up its hierarchy.
-        public static Canvas GetParentCanvas(this RectTransform rect)
-        {
-            return rect.GetComponentInParent<Canvas>();
-        }
-    }
-}
-
 namespace UnityEngine.Networking
 {
     public class DownloadHandler
@@ -215,19 +203,5 @@ namespace UnityEngine.Networking
         {
             return new UnityWebRequest(uri) { downloadHandler = new DownloadHandlerTexture() };
         }
-    }
-}
-
-namespace UnityEngine.Purchasing
-{
-    public enum ProductType
-    {
-        Consumable,
-        NonConsumable,
-        Subscription
-    }
-
-    public class Product
-    {
     }
 }

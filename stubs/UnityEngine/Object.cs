@@ -14,6 +14,7 @@ namespace UnityEngine
         private readonly int instanceId = ++nextInstanceId;
         private string objectName = string.Empty;
         internal bool destroyed;
+        internal bool destroying;
 
         public virtual string name
         {

@@ -220,7 +220,7 @@ namespace UnityEngine
             {
                 return value;
             }
-            object copy = valueType.IsValueType ? value : Activator.CreateInstance(valueType, true);
+            object copy = valueType.IsValueType ? value : Serialization.CreateInstance(valueType);
             CopyFields(value, copy, map);
             return copy;
         }

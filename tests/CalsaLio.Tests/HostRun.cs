@@ -17,14 +17,26 @@ namespace CalsaLio.Tests
         public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "calsalio-test-" + Guid.NewGuid().ToString("N"));
         public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
 
+        // The host, or the driver for runs that call HApi as the game would.
+        public string Program = "Host.dll";
+
         public HostRun()
         {
             Directory.CreateDirectory(DataFolder);
         }
 
+        // A run whose player has already given both consents, so it starts straight into Core.
+        public static HostRun WithConsents()
+        {
+            var run = new HostRun { Program = "CalsaLio.Driver.dll" };
+            File.WriteAllText(Path.Combine(run.DataFolder, "PlayerPrefs.json"),
+                "{\"CalsaLio.Privacy.GDPRConsent\": 1, \"CalsaLio.Privacy.AdsConsent\": 1}");
+            return run;
+        }
+
         public string Run(params string[] lines)
         {
-            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, Program))
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,

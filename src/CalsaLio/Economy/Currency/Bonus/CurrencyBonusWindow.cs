@@ -39,6 +39,7 @@ namespace CalsaLio.Economy.Currency.Bonus
 
         protected override void Awake()
         {
+            base.Awake();
             windowTransform = GetComponent<RectTransform>();
         }
 
