@@ -3,6 +3,7 @@
  * order, runs frames on the simulated clock, delivers input and "renders" by printing.
  * Lines on standard input:
  *   tap <object name or path>   pointer down, up and click on that active object, then one frame
+ *                               (name#2 is the second active object of that name or path)
  *   type <name> <text>          sets an input field's text, then ends the edit, then one frame
  *   back                        Escape for one frame
  *   wait <seconds>              runs frames for that long on the simulated clock
@@ -113,9 +114,13 @@ namespace Host
 
         public static GameObject Find(string nameOrPath)
         {
+            string[] parts = nameOrPath.Split('#');
+            int index = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
             GameObject found = Object.FindObjectsOfType<Transform>()
                 .Select(t => t.gameObject)
-                .FirstOrDefault(go => PathOf(go.transform) == nameOrPath || PathOf(go.transform).EndsWith("/" + nameOrPath) || go.name == nameOrPath);
+                .Where(go => PathOf(go.transform) == parts[0] || PathOf(go.transform).EndsWith("/" + parts[0]) || go.name == parts[0])
+                .Skip(index)
+                .FirstOrDefault();
             if (found == null)
             {
                 Console.WriteLine("No active object: " + nameOrPath);

@@ -1,6 +1,7 @@
 /*
  * The tests' driver: the host, plus the lines a game in the Gameplay scene would make as calls.
- *   hapi <Method> [args]   calls HApi.<Method> on the main loop and prints what it returns
+ *   hapi <Method> [args]   calls HApi.<Method> on the main loop and prints what it returns (a
+ *                          config as JSON: hapi GetConfig <type name>)
  *   exists <name>          prints whether an active object of that name is there
  * HApi's callbacks print when the program calls them.
  */
@@ -60,6 +61,10 @@ namespace CalsaLio.Driver
                     break;
                 case "PlayMusic":
                     result = HApi.PlayMusic(new AudioClip { name = args[0] });
+                    break;
+                case "GetConfig":
+                    Type type = typeof(HApi).Assembly.GetTypes().First(t => t.Name == args[0]);
+                    result = JsonUtility.ToJson(typeof(HApi).GetMethod(method).MakeGenericMethod(type).Invoke(null, null));
                     break;
                 case "ShowCustomRewardAd":
                     HApi.ShowCustomRewardAd(watched => Console.WriteLine("HApi.ShowCustomRewardAd callback(" + watched + ")"));

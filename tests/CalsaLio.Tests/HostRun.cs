@@ -67,11 +67,21 @@ namespace CalsaLio.Tests
 
         public JObject Prefs
         {
-            get
-            {
-                string file = Path.Combine(DataFolder, "PlayerPrefs.json");
-                return File.Exists(file) ? JObject.Parse(File.ReadAllText(file)) : new JObject();
-            }
+            get { return Json("PlayerPrefs.json"); }
+        }
+
+        // A file of the stand-ins under the data folder, e.g. Firebase/database.json.
+        public JObject Json(string file)
+        {
+            string path = Path.Combine(DataFolder, file);
+            return File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : new JObject();
+        }
+
+        public void Write(string file, string text)
+        {
+            string path = Path.Combine(DataFolder, file);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
         }
 
         // The text of the screen printed after the n-th "screen" line.
