@@ -125,15 +125,17 @@ namespace UnityEngine.EventSystems
     {
         public int pixelDragThreshold = 10;
 
-        // Host input: pointer down, up and click on the object, each sent to the nearest object up
-        // its hierarchy that handles it.
+        // Host input: a touch on the object, as the input module sends it: pointer enter and down,
+        // then up, click and exit, each to the nearest object up its hierarchy that handles it.
         public static void Tap(GameObject target)
         {
             var data = new PointerEventData { pointerPress = target };
             Input.AddTap(data.position);
+            Send<IPointerEnterHandler>(target, h => h.OnPointerEnter(data));
             Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
             Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
             Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+            Send<IPointerExitHandler>(target, h => h.OnPointerExit(data));
         }
 
         private static void Send<T>(GameObject target, Action<T> handle)
