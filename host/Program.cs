@@ -7,7 +7,8 @@
  *   type <name> <text>          sets an input field's text, then ends the edit, then one frame
  *   back                        Escape for one frame
  *   wait <seconds>              runs frames for that long on the simulated clock
- *   screen                      prints the active objects under each canvas
+ *   screen                      prints the active objects under each canvas, with their texts
+ *                               (and fonts), toggle states, input fields, images and colours
  *   quit                        ends the run
  * With no more input it runs frames in real time until the program quits.
  * Play takes the lines from any reader, and hands a line it does not know to the caller's handler
@@ -150,12 +151,17 @@ namespace Host
                 return;
             }
             var text = new StringBuilder(new string(' ', depth * 2)).Append(transform.name);
+            var images = new StringBuilder();
             foreach (Component component in transform.gameObject.GetComponents<Component>())
             {
                 switch (component)
                 {
                     case Text label when label.enabled:
                         text.Append(" \"").Append(label.text).Append('"');
+                        if (label.font != null)
+                        {
+                            text.Append(" (font ").Append(label.font.name).Append(')');
+                        }
                         break;
                     case TMP_Text label when label.enabled:
                         text.Append(" \"").Append(label.text).Append('"');
@@ -166,12 +172,19 @@ namespace Host
                     case InputField inputField:
                         text.Append(" [").Append(inputField.text).Append(']');
                         break;
-                    case Image image when image.enabled && image.sprite != null:
-                        text.Append(" <").Append(image.sprite.name).Append('>');
+                    case Image image when image.enabled:
+                        if (image.sprite != null)
+                        {
+                            images.Append(" <").Append(image.sprite.name).Append('>');
+                        }
+                        if (image.color != Color.white)
+                        {
+                            images.Append(" #").Append(ColorUtility.ToHtmlStringRGB(image.color));
+                        }
                         break;
                 }
             }
-            Console.WriteLine(text);
+            Console.WriteLine(text.Append(images));
             foreach (Transform child in transform)
             {
                 Print(child, depth + 1);

@@ -165,6 +165,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(CanvasRenderer))]
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;

@@ -147,6 +147,14 @@ namespace UnityEngine
         }
     }
 
+    public static class ColorUtility
+    {
+        public static string ToHtmlStringRGB(Color color)
+        {
+            return string.Format("{0:X2}{1:X2}{2:X2}", Mathf.RoundToInt(Mathf.Clamp01(color.r) * 255), Mathf.RoundToInt(Mathf.Clamp01(color.g) * 255), Mathf.RoundToInt(Mathf.Clamp01(color.b) * 255));
+        }
+    }
+
     public static class Mathf
     {
         public const float PI = (float) Math.PI;

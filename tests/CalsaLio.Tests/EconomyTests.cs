@@ -78,7 +78,7 @@ namespace CalsaLio.Tests
                 string output = run.Run("wait 3", "screen", "tap Customization", "wait 2", "screen", "tap RetentionBonus", "wait 2", "screen",
                     "hapi GetActiveCustomizationItemID skin");
 
-                Assert.Contains("Customization \"Customize\"\n        Icon <GiftIcon>", HostRun.Screen(output, 0));
+                Assert.Contains("Customization \"Customize\" #FFCC33\n        Icon <GiftIcon>", HostRun.Screen(output, 0));
                 Assert.Contains("Header \"Your gift is ready\"", HostRun.Screen(output, 1));
                 Assert.Contains("HApi.OnCustomizationItemActivated(skin.gold)", output);
                 Assert.Contains("HApi.GetActiveCustomizationItemID = gold", output);
