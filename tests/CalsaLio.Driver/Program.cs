@@ -3,6 +3,7 @@
  *   hapi <Method> [args]   calls HApi.<Method> on the main loop and prints what it returns (a
  *                          config as JSON: hapi GetConfig <type name>)
  *   exists <name>          prints whether an active object of that name is there
+ *   devactions             prints the names in the dev actions model that HApi adds to
  * HApi's callbacks print when the program calls them.
  */
 using System;
@@ -10,6 +11,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using CalsaLio.API;
+using CalsaLio.Development.API;
 using UnityEngine;
 
 namespace CalsaLio.Driver
@@ -39,6 +41,10 @@ namespace CalsaLio.Driver
                     return true;
                 case "exists":
                     Console.WriteLine("exists " + words[1] + ": " + (GameObject.Find(words[1]) != null));
+                    return true;
+                case "devactions":
+                    var model = (IDevCustomActionsModel) typeof(HApi).GetField("devCustomActionsModel", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    Console.WriteLine("Dev actions: " + string.Join(", ", model.GetCustomActions().Keys));
                     return true;
                 default:
                     return false;
