@@ -9,6 +9,11 @@ using UnityEngine;
 
 namespace dorrania
 {
+    public enum LogLevel
+    {
+        INFO
+    }
+
     public class Analytics
     {
         private readonly string projectName;

@@ -45,14 +45,3 @@ namespace TMPro
         }
     }
 }
-
-namespace UnityEngine
-{
-    public sealed class Camera : Behaviour
-    {
-        public static Camera main
-        {
-            get { return FindObjectOfType<Camera>(); }
-        }
-    }
-}

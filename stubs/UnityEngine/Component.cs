@@ -81,6 +81,15 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.identity;
         public Quaternion localRotation = Quaternion.identity;
 
+        public Vector3 lossyScale
+        {
+            get
+            {
+                Vector3 parentScale = parentTransform != null ? parentTransform.lossyScale : Vector3.one;
+                return new Vector3(localScale.x * parentScale.x, localScale.y * parentScale.y, localScale.z * parentScale.z);
+            }
+        }
+
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
@@ -248,6 +257,17 @@ namespace UnityEngine
         public Rect rect
         {
             get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
+        }
+
+        // Corners in world space: the rect around the position, scaled, without rotation.
+        public void GetWorldCorners(Vector3[] corners)
+        {
+            Rect r = rect;
+            Vector3 scale = lossyScale;
+            corners[0] = position + new Vector3(r.x * scale.x, r.y * scale.y);
+            corners[1] = position + new Vector3(r.x * scale.x, (r.y + r.height) * scale.y);
+            corners[2] = position + new Vector3((r.x + r.width) * scale.x, (r.y + r.height) * scale.y);
+            corners[3] = position + new Vector3((r.x + r.width) * scale.x, r.y * scale.y);
         }
     }
 

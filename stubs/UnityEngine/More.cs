@@ -1,5 +1,5 @@
-// Stand-in for more of Unity (SystemInfo, Screen, layout groups, animator state behaviours,
-// UnityWebRequest, pointer enter and exit), written for this project; not Unity's code.
+// Stand-in for more of Unity (Camera, SystemInfo, Screen, layout groups, animator state behaviours,
+// UnityWebRequest, pointer enter, exit and drag), written for this project; not Unity's code.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -8,6 +8,20 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
+    // Nothing is rendered: the screen is world space seen head-on, with no projection.
+    public sealed class Camera : Behaviour
+    {
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            return position;
+        }
+
+        public static Camera main
+        {
+            get { return FindObjectOfType<Camera>(); }
+        }
+    }
+
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier
@@ -37,6 +51,11 @@ namespace UnityEngine
     }
 
     public abstract class PropertyAttribute : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class SpaceAttribute : PropertyAttribute
     {
     }
 
@@ -99,6 +118,16 @@ namespace UnityEngine.EventSystems
     public interface IPointerExitHandler : IEventSystemHandler
     {
         void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IBeginDragHandler : IEventSystemHandler
+    {
+        void OnBeginDrag(PointerEventData eventData);
+    }
+
+    public interface IEndDragHandler : IEventSystemHandler
+    {
+        void OnEndDrag(PointerEventData eventData);
     }
 }
 

@@ -30,6 +30,7 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
+        public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public float magnitude => (float) Math.Sqrt(x * x + y * y);
@@ -145,6 +146,12 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        public Vector2 size => new Vector2(width, height);
+
+        public bool Contains(Vector2 point) => point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
+
+        public bool Contains(Vector3 point) => Contains((Vector2) point);
     }
 
     public static class ColorUtility

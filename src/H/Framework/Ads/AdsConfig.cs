@@ -6,7 +6,7 @@ using UnityEngine;
 namespace H.Framework.Ads
 {
 	[CreateAssetMenu(fileName = "AdsConfig.asset", menuName = "Dorrania/Config/AdsConfig")]
-	public class AdsConfig : AbstractConfig
+	public class AdsConfig : CalsaLio.Config.AbstractConfig
 	{
 		[SerializeField]
 		private string androidAdsId;

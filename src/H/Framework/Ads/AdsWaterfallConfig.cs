@@ -6,7 +6,7 @@ namespace H.Framework.Ads
 {
 	[System.Serializable]
 	[CreateAssetMenu(menuName = "Dorrania/Config/Ads Waterfall config")]
-	public class AdsWaterfallConfig : AbstractConfig
+	public class AdsWaterfallConfig : CalsaLio.Config.AbstractConfig
 	{
 #pragma warning disable 649
 		[SerializeField]

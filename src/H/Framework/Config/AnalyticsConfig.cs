@@ -3,7 +3,7 @@ using UnityEngine;
 namespace H.Framework.Config
 {
 	[CreateAssetMenu(fileName = "AnalyticsConfig.asset", menuName = "Dorrania/Config/AnalyticsConfig")]
-	public class AnalyticsConfig : AbstractConfig
+	public class AnalyticsConfig : CalsaLio.Config.AbstractConfig
 	{
 		[SerializeField, Header("HBI")]
 		private HbiAnalyticsConfig hbiConfig;

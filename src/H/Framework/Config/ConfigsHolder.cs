@@ -1,6 +1,7 @@
 namespace H.Framework.Config
 {
     using System.Collections.Generic;
+    using CalsaLio.Config;
     using UnityEngine;
 
     public class ConfigsHolder : MonoBehaviour

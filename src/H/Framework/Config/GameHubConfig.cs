@@ -3,7 +3,7 @@ namespace H.Framework.Config {
     using UnityEngine;
 
     [CreateAssetMenu(fileName = "GameHubConfig.asset", menuName = "Dorrania/Config/GameHubConfig")]
-    public class GameHubConfig : AbstractConfig {
+    public class GameHubConfig : CalsaLio.Config.AbstractConfig {
         [SerializeField]
         private string hubSceneName;
         [SerializeField]

@@ -3,7 +3,7 @@ namespace H.Framework.Config {
     using UnityEngine;
 
     [CreateAssetMenu(fileName = "HubEconomyConfig.asset", menuName = "Dorrania/Config/HubEconomyConfig")]
-    public class HubEconomyConfig : AbstractConfig {
+    public class HubEconomyConfig : CalsaLio.Config.AbstractConfig {
         [SerializeField]
         private Sprite hardCurrencyIcon;
 

@@ -2,7 +2,7 @@ namespace H.Framework.Config
 {
     using UnityEngine;
     [CreateAssetMenu(fileName = "RemoteConfig.asset", menuName = "Dorrania/Config/New RemoteConfig")]
-    public class RemoteConfig : AbstractConfig
+    public class RemoteConfig : CalsaLio.Config.AbstractConfig
     {
         [SerializeField]
         private int configFetchDelay = 1200;

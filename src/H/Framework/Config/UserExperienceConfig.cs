@@ -2,7 +2,7 @@ namespace H.Framework.Config {
     using UnityEngine;
     
     [CreateAssetMenu(fileName = "UserExperienceConfig.asset", menuName = "Dorrania/Config/UserExperienceConfig")]
-    public class UserExperienceConfig : AbstractConfig {
+    public class UserExperienceConfig : CalsaLio.Config.AbstractConfig {
         [SerializeField]
         private StartWindowButtons firstGameplayWindowStartButtons;
         [SerializeField]

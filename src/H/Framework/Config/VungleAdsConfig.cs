@@ -3,7 +3,7 @@ using UnityEngine;
 namespace H.Framework.Config
 {
 	[CreateAssetMenu(fileName = "VungleAdsConfig.asset", menuName = "Dorrania/Config/VungleAdsConfig")]
-	public class VungleAdsConfig : AbstractConfig
+	public class VungleAdsConfig : CalsaLio.Config.AbstractConfig
 	{
 #pragma warning disable 649
 		[SerializeField]

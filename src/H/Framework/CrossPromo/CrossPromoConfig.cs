@@ -4,7 +4,7 @@ namespace H.Framework.CrossPromo {
     using Config;
 
     [CreateAssetMenu(fileName = "CrossPromoConfig.asset", menuName = "Dorrania/Config/CrossPromoConfig")]
-    public class CrossPromoConfig : AbstractConfig
+    public class CrossPromoConfig : CalsaLio.Config.AbstractConfig
     {
         [Header("Feature controll")]
         [SerializeField]

@@ -9,7 +9,7 @@ namespace H.Framework.Interstitial
 {
     [System.Serializable]
     [CreateAssetMenu(fileName = "InterstitialConfig.asset", menuName = "Dorrania/Config/InterstitialConfig")]
-    public class InterstitialConfig : AbstractConfig
+    public class InterstitialConfig : CalsaLio.Config.AbstractConfig
     {
         // RESTART INTERSTITIAL
         [Header("Restart Interstitial fields")]

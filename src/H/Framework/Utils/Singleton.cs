@@ -49,7 +49,7 @@ namespace H.Framework.Utils
             {
                 var singleton = new GameObject(typeof(T).ToString());
                 mInstance = singleton.AddComponent<T>();
-                singleton.AddComponent<DontDestroyOnLoad>();
+                singleton.AddComponent<CalsaLio.Utils.DontDestroyOnLoad>();
                 return mInstance;
             }
 

@@ -13,7 +13,7 @@ namespace H.Internal.Windows
         private void Awake() {
             var button = GetComponent<Button>();
 
-            var userExperienceConfig = CalsaLio.Config.GetConfig<UserExperienceConfig>();
+            var userExperienceConfig = CalsaLio.API.HApi.GetConfig<UserExperienceConfig>();
             UserExperienceConfig.FeedbackButtonData feedbackButtonData = userExperienceConfig.GetFeedbackButtonData();
 
             if (feedbackButtonData.buttonEnabled) {

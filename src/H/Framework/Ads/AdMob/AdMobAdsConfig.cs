@@ -5,7 +5,7 @@ namespace H.Framework.Ads.AdMob
 {
 	[System.Serializable]
 	[CreateAssetMenu(menuName = "Dorrania/Config/AdMob Config")]
-	public class AdMobAdsConfig : AbstractConfig
+	public class AdMobAdsConfig : CalsaLio.Config.AbstractConfig
 	{
 		[Header("AppId")]
 		[SerializeField]

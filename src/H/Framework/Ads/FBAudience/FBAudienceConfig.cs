@@ -5,7 +5,7 @@ namespace H.Framework.Ads.FBAudience
 {
 	[System.Serializable]
 	[CreateAssetMenu(menuName = "Dorrania/Config/FBAudience Config")]
-	public class FBAudienceConfig : AbstractConfig
+	public class FBAudienceConfig : CalsaLio.Config.AbstractConfig
 	{
 		[Header("Android Placements")]
 		[SerializeField]

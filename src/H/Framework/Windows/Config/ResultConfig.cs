@@ -7,7 +7,7 @@ using UnityEngine;
 namespace H.Framework.Windows.Config
 {
     [CreateAssetMenu(fileName = "ResultConfig.asset", menuName = "Dorrania/Config/ResultConfig")]
-    public class ResultConfig : AbstractConfig
+    public class ResultConfig : CalsaLio.Config.AbstractConfig
     {
         [Space] [SerializeField] private bool summaryScreenSkip;
 
