@@ -187,7 +187,7 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            task = Get();
+            task = Task.Run(Get);
             task.Wait();
             var operation = new UnityWebRequestAsyncOperation();
             operation.Complete();

@@ -23,7 +23,7 @@ namespace UnityEngine
                 var uri = new Uri(url);
                 url = host.TrimEnd('/') + uri.PathAndQuery;
             }
-            request = Get(url);
+            request = Task.Run(() => Get(url));
         }
 
         public string url { get; }
