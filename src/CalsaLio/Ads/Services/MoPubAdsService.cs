@@ -178,8 +178,8 @@ namespace CalsaLio.Ads.Services {
             rewardedVideoStatus.RewardedReceived = true;
 
         /// <summary>
-        /// Finished if the reward event arrived during this video, otherwise Canceled; for example,
-        /// closing a Continue video early reports Canceled for Continue.
+        /// Finished if the reward event arrived during this video, otherwise Skipped; for example,
+        /// closing a Continue video early reports Skipped for Continue.
         /// </summary>
         private void OnRewardedVideoClosed(string adUnitID) {
             var result = rewardedVideoStatus.RewardedReceived ? AdResult.Finished : AdResult.Skipped;

@@ -14,7 +14,7 @@ namespace CalsaLio.Analytics.Commands {
 
         public override void Execute() {
             // The value is 1 except for a finished Currency video, which logs the bonus amount;
-            // with an amount of 50, Finished logs 50 and Canceled logs 1.
+            // with an amount of 50, Finished logs 50 and Skipped logs 1.
             var amount = 1;
             if (resultData.placement == AdPlacement.Currency && resultData.result == AdResult.Finished) {
                 amount = config.GetConfig<CurrencyBonusConfig>().amount;
