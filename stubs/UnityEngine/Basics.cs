@@ -103,8 +103,6 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate = -1;
-        public static readonly List<string> openedUrls = new List<string>();
-
         public static bool isPlaying
         {
             get { return true; }

@@ -2,7 +2,6 @@
 // UnityWebRequest, pointer enter, exit and drag), written for this project; not Unity's code.
 using System;
 using System.IO;
-using System.Net.Http;
 using System.Threading.Tasks;
 using UnityEngine.EventSystems;
 
@@ -168,12 +167,10 @@ namespace UnityEngine.Networking
         public Texture2D texture { get; internal set; }
     }
 
-    // A real HTTP GET, finished when the caller first asks whether it is done (see WWW).
+    // A real HTTP GET (WWW's), finished when the caller first asks whether it is done.
     public class UnityWebRequest : IDisposable
     {
-        private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         private readonly string url;
-        private Task task;
 
         public UnityWebRequest(string url)
         {
@@ -187,34 +184,18 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            task = Task.Run(Get);
-            task.Wait();
+            (byte[] body, bool httpError, string requestError) = Task.Run(() => WWW.Get(url)).Result;
+            isHttpError = httpError;
+            isNetworkError = requestError != null && !httpError;
+            error = requestError;
+            downloadHandler.data = body;
+            if (downloadHandler is DownloadHandlerTexture textureHandler && !isNetworkError)
+            {
+                textureHandler.texture = new Texture2D { name = url };
+            }
             var operation = new UnityWebRequestAsyncOperation();
             operation.Complete();
             return operation;
-        }
-
-        private async Task Get()
-        {
-            try
-            {
-                using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
-                {
-                    byte[] bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    isHttpError = !response.IsSuccessStatusCode;
-                    error = isHttpError ? (int) response.StatusCode + " " + response.ReasonPhrase : null;
-                    downloadHandler.data = bytes;
-                    if (downloadHandler is DownloadHandlerTexture textureHandler)
-                    {
-                        textureHandler.texture = new Texture2D { name = url };
-                    }
-                }
-            }
-            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
-            {
-                isNetworkError = true;
-                error = e.Message;
-            }
         }
 
         public void Dispose()

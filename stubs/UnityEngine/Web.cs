@@ -12,7 +12,7 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-        private readonly Task<(string text, string error)> request;
+        private readonly Task<(byte[] body, bool httpError, string error)> request;
 
         public WWW(string url)
         {
@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public string text
         {
-            get { return isDone ? request.Result.text : null; }
+            get { return isDone ? System.Text.Encoding.UTF8.GetString(request.Result.body) : null; }
         }
 
         public string error
@@ -52,19 +52,21 @@ namespace UnityEngine
             get { return !isDone; }
         }
 
-        private static async Task<(string, string)> Get(string url)
+        // The GET of both WWW and UnityWebRequest: the body, whether the server answered with an
+        // error status, and the error (null when there is none).
+        internal static async Task<(byte[] body, bool httpError, string error)> Get(string url)
         {
             try
             {
                 using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
                 {
-                    string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                    return response.IsSuccessStatusCode ? (body, null) : (body, (int) response.StatusCode + " " + response.ReasonPhrase);
+                    byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    return response.IsSuccessStatusCode ? (body, false, null) : (body, true, (int) response.StatusCode + " " + response.ReasonPhrase);
                 }
             }
             catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
             {
-                return (string.Empty, e.Message);
+                return (new byte[0], false, e.Message);
             }
         }
 
