@@ -255,6 +255,7 @@ namespace UnityEngine
                 {
                     Deactivate(go);
                 }
+                SendOnDestroy(go);
                 go.transform.Detach();
                 MarkDestroyed(go);
             }
@@ -279,11 +280,12 @@ namespace UnityEngine
             }
         }
 
-        private static void MarkDestroyed(GameObject go)
+        // As in Unity, the whole tree's OnDestroy runs while the tree is still whole and attached.
+        private static void SendOnDestroy(GameObject go)
         {
             foreach (Transform child in go.transform.children.ToList())
             {
-                MarkDestroyed(child.gameObject);
+                SendOnDestroy(child.gameObject);
             }
             foreach (Component component in go.components.ToList())
             {
@@ -293,6 +295,17 @@ namespace UnityEngine
                     Messages.Call(mb, "OnDestroy");
                     behaviours.Remove(mb);
                 }
+            }
+        }
+
+        private static void MarkDestroyed(GameObject go)
+        {
+            foreach (Transform child in go.transform.children.ToList())
+            {
+                MarkDestroyed(child.gameObject);
+            }
+            foreach (Component component in go.components.ToList())
+            {
                 component.destroyed = true;
             }
             go.destroyed = true;

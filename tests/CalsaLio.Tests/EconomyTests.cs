@@ -89,5 +89,18 @@ namespace CalsaLio.Tests
                 Assert.Equal(1, (int) run.Prefs["CalsaLio.Statistics.retentionBonusesClaimed"]);
             }
         }
+
+        [Fact]
+        public void RetentionBonusTimerKeepsCountingAfterAWindowIsClosed()
+        {
+            using (var run = HostRun.WithConsents())
+            {
+                string output = run.Run("wait 3", "tap Customization", "wait 1", "tap Close", "wait 2", "screen", "wait 5", "screen");
+
+                Assert.DoesNotContain("Exception", output);
+                Assert.Contains("Text \"00:59:55\"", HostRun.Screen(output, 0));
+                Assert.Contains("Text \"00:59:50\"", HostRun.Screen(output, 1));
+            }
+        }
     }
 }
