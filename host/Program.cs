@@ -4,6 +4,8 @@
  * Lines on standard input:
  *   tap <object name or path>   pointer down, up and click on that active object, then one frame
  *                               (name#2 is the second active object of that name or path)
+ *   tap <name> <words>          the same, pressed on the first character of those words in the
+ *                               object's text as shown (a link in a text lies under its words)
  *   type <name> <text>          sets an input field's text, then ends the edit, then one frame
  *   back                        Escape for one frame
  *   wait <seconds>              runs frames for that long on the simulated clock
@@ -66,10 +68,12 @@ namespace Host
                 case "":
                     return;
                 case "tap":
-                    GameObject target = Find(argument);
-                    if (target != null)
+                    string[] tap = argument.Split(new[] { ' ' }, 2);
+                    GameObject target = Find(tap[0]);
+                    Vector2? position = target == null ? null : tap.Length > 1 ? PositionOf(target, tap[1]) : Vector2.zero;
+                    if (position != null)
                     {
-                        EventSystem.Tap(target);
+                        EventSystem.Tap(target, position.Value);
                         EngineLoop.RunFrame();
                     }
                     return;
@@ -127,6 +131,19 @@ namespace Host
                 Console.WriteLine("No active object: " + nameOrPath);
             }
             return found;
+        }
+
+        // Where the words stand in the object's text: its position, one unit a character shown.
+        private static Vector2? PositionOf(GameObject target, string words)
+        {
+            TMP_Text label = target.GetComponent<TMP_Text>();
+            int character = label != null ? label.GetParsedText().IndexOf(words, StringComparison.Ordinal) : -1;
+            if (character < 0)
+            {
+                Console.WriteLine("No text \"" + words + "\" in " + target.name);
+                return null;
+            }
+            return target.transform.position + new Vector3(character, 0);
         }
 
         private static string PathOf(Transform transform)

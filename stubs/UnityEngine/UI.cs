@@ -127,9 +127,9 @@ namespace UnityEngine.EventSystems
 
         // Host input: a touch on the object, as the input module sends it: pointer enter and down,
         // then up, click and exit, each to the nearest object up its hierarchy that handles it.
-        public static void Tap(GameObject target)
+        public static void Tap(GameObject target, Vector2 position = default(Vector2))
         {
-            var data = new PointerEventData { pointerPress = target };
+            var data = new PointerEventData { pointerPress = target, position = position, pressPosition = position };
             Input.AddTap(data.position);
             Send<IPointerEnterHandler>(target, h => h.OnPointerEnter(data));
             Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace CalsaLio.Tests
@@ -47,6 +48,18 @@ namespace CalsaLio.Tests
                 Assert.Contains("TermsAccept \"Accept\"", HostRun.Screen(output, 1));
                 Assert.DoesNotContain("ConsentClose", HostRun.Screen(output, 1));
                 Assert.False(run.Prefs.ContainsKey("CalsaLio.Privacy.GDPRConsent"));
+            }
+        }
+
+        [Fact]
+        public void TappingALinkInTheTermsOpensItsUrlAndPlainTextOpensNothing()
+        {
+            using (var run = new HostRun())
+            {
+                string output = run.Run("wait 2", "tap Terms Please", "tap Terms Privacy Policy", "tap Terms Terms of Service");
+
+                string[] opened = output.Split('\n').Where(line => line.Contains("Open URL")).ToArray();
+                Assert.Equal(new[] { "Log: Open URL: https://calsalio.example/privacy", "Log: Open URL: https://calsalio.example/terms" }, opened);
             }
         }
 
