@@ -8,6 +8,10 @@
  *                               object's text as shown (a link in a text lies under its words)
  *   type <name> <text>          sets an input field's text, then ends the edit, then one frame
  *   back                        Escape for one frame
+ *   background                  the app leaves the screen: OnApplicationFocus(false), then
+ *                               OnApplicationPause(true), then one frame
+ *   foreground                  it comes back: OnApplicationPause(false), then
+ *                               OnApplicationFocus(true), then one frame
  *   wait <seconds>              runs frames for that long on the simulated clock
  *   screen                      prints the active objects under each canvas, with their texts
  *                               (and fonts), toggle states, input fields, images and colours
@@ -93,6 +97,16 @@ namespace Host
                     return;
                 case "back":
                     Input.PressKey(KeyCode.Escape);
+                    EngineLoop.RunFrame();
+                    return;
+                case "background":
+                    EngineLoop.SendToAll("OnApplicationFocus", false);
+                    EngineLoop.SendToAll("OnApplicationPause", true);
+                    EngineLoop.RunFrame();
+                    return;
+                case "foreground":
+                    EngineLoop.SendToAll("OnApplicationPause", false);
+                    EngineLoop.SendToAll("OnApplicationFocus", true);
                     EngineLoop.RunFrame();
                     return;
                 case "wait":

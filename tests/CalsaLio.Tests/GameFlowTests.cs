@@ -1,3 +1,6 @@
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CalsaLio.Tests
@@ -29,6 +32,21 @@ namespace CalsaLio.Tests
                 Assert.Contains("Customization \"Customize\"", restarted);
                 Assert.DoesNotContain("Loading", restarted);
                 Assert.Equal(2, output.Split("Scene loaded: Gameplay\n").Length - 1);
+            }
+        }
+
+        [Fact]
+        public void LeavingTheScreenPausesARunningGameAndLogsFocusLostThenResume()
+        {
+            using (var run = HostRun.WithConsents())
+            {
+                string output = run.Run("wait 3", "hapi StartGame", "wait 1", "background", "foreground", "wait 1", "screen");
+
+                Assert.Contains("HApi.OnGamePause(True)", output);
+                Assert.Contains("Resume \"Resume\"", HostRun.Screen(output, 0));
+                string[] events = File.ReadAllLines(Path.Combine(run.DataFolder, "Firebase/analytics.log"))
+                    .Select(line => (string) JObject.Parse(line)["event"]).ToArray();
+                Assert.Equal(new[] { "focus_lost", "resume" }, events.Where(name => name == "focus_lost" || name == "resume"));
             }
         }
 
