@@ -2,8 +2,10 @@
 // The setting CALSALIO_WWW_HOST (for example http://127.0.0.1:8080) sends every request to that
 // host instead of the one in the URL, so a server on this machine can answer. The request runs to
 // its end (or its 10 s timeout) the first time the caller asks whether it is done: on the
-// simulated clock it is one long frame.
+// simulated clock it is one long frame. A file:// URL is read from disk; a missing file is a
+// network error.
 using System;
+using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -56,6 +58,11 @@ namespace UnityEngine
         // error status, and the error (null when there is none).
         internal static async Task<(byte[] body, bool httpError, string error)> Get(string url)
         {
+            var uri = new Uri(url);
+            if (uri.IsFile)
+            {
+                return File.Exists(uri.LocalPath) ? (File.ReadAllBytes(uri.LocalPath), false, null) : (new byte[0], false, "Cannot open " + uri.LocalPath);
+            }
             try
             {
                 using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))

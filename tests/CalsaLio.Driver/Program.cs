@@ -4,6 +4,7 @@
  *                          config as JSON: hapi GetConfig <type name>)
  *   exists <name>          prints whether an active object of that name is there
  *   devactions             prints the names in the dev actions model that HApi adds to
+ *   image <url>            calls ImageCache.Load and prints which of its callbacks runs
  * HApi's callbacks print when the program calls them.
  */
 using System;
@@ -12,6 +13,7 @@ using System.Linq;
 using System.Reflection;
 using CalsaLio.API;
 using CalsaLio.Development.API;
+using CalsaLio.Utils;
 using UnityEngine;
 
 namespace CalsaLio.Driver
@@ -45,6 +47,10 @@ namespace CalsaLio.Driver
                 case "devactions":
                     var model = (IDevCustomActionsModel) typeof(HApi).GetField("devCustomActionsModel", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                     Console.WriteLine("Dev actions: " + string.Join(", ", model.GetCustomActions().Keys));
+                    return true;
+                case "image":
+                    EngineLoop.RunOnMainLoop(() => ImageCache.Load(words[1], sprite => Console.WriteLine("ImageCache.Load: OnSuccess"),
+                        () => Console.WriteLine("ImageCache.Load: OnError")));
                     return true;
                 default:
                     return false;

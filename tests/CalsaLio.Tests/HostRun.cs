@@ -103,12 +103,13 @@ namespace CalsaLio.Tests
         }
     }
 
-    // Serves one body to every GET on a port of this machine, for the launch-data download.
+    // Serves one body with one status to every GET on a port of this machine, for the launch-data
+    // and image downloads.
     public sealed class LocalServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
 
-        public LocalServer(string body)
+        public LocalServer(string body, int status = 200)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -130,6 +131,7 @@ namespace CalsaLio.Tests
                     {
                         return;
                     }
+                    context.Response.StatusCode = status;
                     byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
                     context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                     context.Response.Close();
