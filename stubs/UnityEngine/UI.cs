@@ -126,8 +126,9 @@ namespace UnityEngine.EventSystems
         public int pixelDragThreshold = 10;
 
         // Host input: a touch on the object, as the input module sends it: pointer enter and down,
-        // then up, click and exit, each to the nearest object up its hierarchy that handles it.
-        public static void Tap(GameObject target, Vector2 position = default(Vector2))
+        // then up, click and exit at the position, each to the nearest object up its hierarchy that
+        // handles it.
+        public static void Tap(GameObject target, Vector2 position)
         {
             var data = new PointerEventData { pointerPress = target, position = position, pressPosition = position };
             Input.AddTap(data.position);
