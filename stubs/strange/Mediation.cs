@@ -252,6 +252,7 @@ namespace strange.extensions.context.api
         void AddView(object view);
         void RemoveView(object view);
         object GetContextView();
+        void OnRemove();
     }
 }
 
@@ -266,6 +267,15 @@ namespace strange.extensions.context.impl
         public bool autoRegisterWithContext
         {
             get { return false; }
+        }
+
+        // A destroyed context view tells its context that it is gone.
+        protected virtual void OnDestroy()
+        {
+            if (context != null)
+            {
+                context.OnRemove();
+            }
         }
     }
 
@@ -338,6 +348,10 @@ namespace strange.extensions.context.impl
         public virtual object GetContextView()
         {
             return contextView;
+        }
+
+        public virtual void OnRemove()
+        {
         }
     }
 

@@ -51,6 +51,20 @@ namespace CalsaLio.Tests
         }
 
         [Fact]
+        public void AGameLostWhilePausingShowsOnlyTheResultButtons()
+        {
+            using (var run = HostRun.WithConsents())
+            {
+                string output = run.Run("wait 3", "hapi StartGame", "background", "foreground", "hapi LoseGame", "wait 2", "screen");
+
+                string ended = HostRun.Screen(output, 0);
+                Assert.Contains("Replay \"Replay\"", ended);
+                Assert.DoesNotContain("Restart", ended);
+                Assert.DoesNotContain("Settings", ended);
+            }
+        }
+
+        [Fact]
         public void LossAfterALongGameOffersTheContinueAdAndWatchingItContinues()
         {
             using (var run = HostRun.WithConsents())

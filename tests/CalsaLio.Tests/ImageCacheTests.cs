@@ -20,11 +20,12 @@ namespace CalsaLio.Tests
                     url = server.Url + "/avatar.png";
                     first = run.Run("wait 3", "image " + url, "wait 1");
                 }
-                string second = run.Run("wait 3", "image " + url, "wait 1", "image " + missing.Url + "/avatar.png", "wait 1");
+                string second = run.Run("wait 3", "image " + url, "wait 1", "image " + missing.Url + "/avatar.png", "wait 1",
+                    "image " + missing.Url + "/avatar.png", "wait 1");
 
                 Assert.Contains("ImageCache.Load: OnSuccess", first);
                 Assert.Contains("Loading texture from path: 'file://", second);
-                Assert.Equal(new[] { "OnSuccess", "OnError" }, Regex.Matches(second, "ImageCache.Load: (\\w+)")
+                Assert.Equal(new[] { "OnSuccess", "OnError", "OnError" }, Regex.Matches(second, "ImageCache.Load: (\\w+)")
                     .Select(match => match.Groups[1].Value));
             }
         }

@@ -6,6 +6,7 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using System.Threading.Tasks;
 using CalsaLio.Utils;
 using CalsaLio.Utils.Extensions;
 using JetBrains.Annotations;
@@ -68,15 +69,15 @@ namespace CalsaLio.Config
         {
             while (true)
             {
-                // ContinueWith runs OnFetched when the task ends, whether it succeeded or failed,
-                // and the loop does not wait for it before the next delay.
-                RemoteConfig.FirebaseRemoteConfig.FetchAsync().ContinueWith(OnFetched);
+                // ContinueWith runs OnFetched on the main thread when the task ends, whether it
+                // succeeded or failed, and the loop does not wait for it before the next delay.
+                RemoteConfig.FirebaseRemoteConfig.FetchAsync().ContinueWith(OnFetched, TaskScheduler.FromCurrentSynchronizationContext());
 
                 yield return new WaitForSeconds(FETCH_DELAY);
             }
         }
 
-        private void OnFetched(System.Threading.Tasks.Task task)
+        private void OnFetched(Task task)
         {
             Debug.Log("[Config] Remote configs fetched.");
 

@@ -76,7 +76,7 @@ namespace CalsaLio.Economy
             {
                 string currentItemID = GetActiveCustomizationItemID(category.id);
                     
-                if (string.IsNullOrEmpty(currentItemID))
+                if (string.IsNullOrEmpty(currentItemID) && category.items.Count > 0)
                 {
                     CustomizationItemData defaultItem = category.items[category.defaultItemIndex];
                     CustomizationID id = new CustomizationID()
@@ -148,6 +148,7 @@ namespace CalsaLio.Economy
             if (!CustomizationSave.HasItemUnlocked(id))
             {
                 CustomizationSave.SetItemUnlocked(id);    
+                SaveMyCusotomizationItems();
                 OnCustomizationUnlocked.Dispatch(id);
             }
         }

@@ -7,7 +7,7 @@ namespace CalsaLio.Loader
     {
         public override void Execute()
         {
-            SceneManager.LoadSceneAsync("GameplayUI");
+            SceneManager.LoadSceneAsync("GameplayUI", LoadSceneMode.Additive);
         }
     }
 }

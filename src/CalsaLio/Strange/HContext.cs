@@ -23,8 +23,14 @@ namespace CalsaLio.Strange
         protected HContext(MonoBehaviour view) : base(view, true)
         {
             // Dictionary.Add throws when a second context of the same type is created while the
-            // first is still registered.
+            // first is still registered; OnRemove unregisters it when its view is destroyed.
             contextMap.Add(GetType(), this);
+        }
+
+        public override void OnRemove()
+        {
+            base.OnRemove();
+            contextMap.Remove(GetType());
         }
 
         public static T GetContext<T>() where T : HContext

@@ -117,6 +117,8 @@ namespace CalsaLio.Utils
                     SaveToCache( downloadHandler.data );
                 }
             }
+
+            request.Dispose();
         }
 
         private void DispatchSuccess()
@@ -127,6 +129,7 @@ namespace CalsaLio.Utils
 
         private void DispatchError()
         {
+            imageCaches.Remove( url );
             OnError.Dispatch();
             ResetCallbacks();
         }

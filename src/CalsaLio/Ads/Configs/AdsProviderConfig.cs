@@ -16,7 +16,7 @@ namespace CalsaLio.Ads.Configs
         [SerializeField] private string iOSAppID = default;
         [SerializeField] AdPlacementData[] placements = default;
 
-        public string AppID => androidAppID;
+        public string AppID => Application.platform == RuntimePlatform.IPhonePlayer ? iOSAppID : androidAppID;
 
         public AdPlacementData[] Placements => placements;
 

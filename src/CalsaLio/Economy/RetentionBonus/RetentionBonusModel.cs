@@ -97,6 +97,8 @@ namespace CalsaLio.Economy.RetentionBonus
                 SecondsToCollect += newBonus.SecondsToClaim - CachedCollectSeconds;
                 CachedCollectSeconds = newBonus.SecondsToClaim;
             }
+
+            OnChangeBonus.Dispatch(newBonus);
         }
 
         private static bool HasNextBonusInitialized()
@@ -183,9 +185,12 @@ namespace CalsaLio.Economy.RetentionBonus
             if (IsReadyToCollect())
             {
                 IRetentionBonusData collectingBonus = GetNextBonusData();
-                var collectingStrategy = collectingBonus.CollectingStrategy;
-                collectingStrategy.Collect(collectingBonus, economy);
-                OnCollect.Dispatch(collectingBonus);
+                if (collectingBonus != null)
+                {
+                    var collectingStrategy = collectingBonus.CollectingStrategy;
+                    collectingStrategy.Collect(collectingBonus, economy);
+                    OnCollect.Dispatch(collectingBonus);
+                }
 
                 InitializeNextBonus();
             }

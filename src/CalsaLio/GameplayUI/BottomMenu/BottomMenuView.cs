@@ -23,26 +23,31 @@ namespace CalsaLio.GameplayUI.BottomMenu
 
         public void SetStartState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(buttonsData.Where(q => q.startState).Select(q => q.button).ToList()));
         }
 
         public void SetGameplayState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(buttonsData.Where(q => q.gameplayState).Select(q => q.button).ToList()));
         }
 
         public void SetPauseState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(buttonsData.Where(q => q.pauseState).Select(q => q.button).ToList()));
         }
 
         public void SetContinueState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(buttonsData.Where(q => q.continueState).Select(q => q.button).ToList()));
         }
 
         public void SetResultState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(buttonsData.Where(q => q.resultState).Select(q => q.button).ToList()));
         }
 

@@ -47,6 +47,8 @@ namespace CalsaLio.GameplayUI.BottomMenu
                 return;
             }
 
+            view.IsButtonActive = true;
+
             var nextBonus = retentionModel.GetNextBonusData();
             var isBonusToCollect = nextBonus != null && retentionModel.SecondsToCollect == 0;
             view.TrySetBonusToCollect(isBonusToCollect);

@@ -34,8 +34,8 @@ namespace CalsaLio.Development.Implementation.FPS
 		
 		private void CountFPS()
 		{
-			timeLeft -= Time.deltaTime;
-			var fps = Mathf.Min(Application.targetFrameRate, Time.timeScale / Time.deltaTime);
+			timeLeft -= Time.unscaledDeltaTime;
+			var fps = Mathf.Min(Application.targetFrameRate, 1f / Time.unscaledDeltaTime);
 			accum += fps;
 			frames++;
 

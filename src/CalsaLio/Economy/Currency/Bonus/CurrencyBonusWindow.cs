@@ -180,10 +180,9 @@ namespace CalsaLio.Economy.Currency.Bonus
         private Vector3 GetPointInCircle(float radius)
         {
             var angle = Mathf.Deg2Rad * Random.Range(0.0f, 360.0f);
-            var xPoint = Random.Range(0.0f, radius) * Mathf.Cos(angle);
-
-            var yAngle = Mathf.Deg2Rad * Random.Range(0.0f, 360.0f);
-            var yPoint = Random.Range(0.0f, radius) * Mathf.Sin(yAngle);
+            var distance = Random.Range(0.0f, radius);
+            var xPoint = distance * Mathf.Cos(angle);
+            var yPoint = distance * Mathf.Sin(angle);
 
             return new Vector3(xPoint, yPoint, 0);
         }

@@ -22,7 +22,7 @@ namespace CalsaLio.Utils.UI.InputUtils
         {
             if (layoutGroup == null)
             {
-                layoutGroup = GetComponentInParent<HorizontalLayoutGroup>();
+                layoutGroup = GetComponentInParent<LayoutGroup>();
             }
         }
 
