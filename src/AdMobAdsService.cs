@@ -120,6 +120,7 @@ public class AdMobAdsService : MonoBehaviour, IAdsService
 	private void OnRewardedAdOpening(object sender, System.EventArgs e)
 	{
 		isPlaying = true;
+		adFinished = false;
 	}
 
 	private void OnRewardedAdClosed(object sender, System.EventArgs e)
@@ -140,7 +141,6 @@ public class AdMobAdsService : MonoBehaviour, IAdsService
 	private IEnumerator FinishRewardedAd(AdsResult result)
 	{
 		isPlaying = false;
-		adFinished = false;
 		RequestRewardedAd(AdMobConfig.RewardedAdId);
 		
 		OnAdFinish?.Invoke(result, AdsProvider);
@@ -172,9 +172,16 @@ public class AdMobAdsService : MonoBehaviour, IAdsService
 	private IEnumerator OnNonRewardedAdClosed(InterstitialAd adPlacement, string adPlacemenId)
 	{
 		isPlaying = false;
-		adPlacement.OnAdClosed -= OnInterstitialAdClosed;
-		
-		RequestInterstitialAd(out adPlacement, adPlacemenId);
+		if (adPlacement == deathAd)
+		{
+			adPlacement.OnAdClosed -= OnDeathAdClosed;
+			RequestDeathAd(out deathAd, adPlacemenId);
+		}
+		else
+		{
+			adPlacement.OnAdClosed -= OnInterstitialAdClosed;
+			RequestInterstitialAd(out interstitialAd, adPlacemenId);
+		}
 		
 		OnAdFinish?.Invoke(AdsResult.Finished, AdsProvider);
 		yield return null;

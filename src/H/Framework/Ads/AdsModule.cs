@@ -25,7 +25,7 @@ namespace H.Framework.Ads
 		{
 			get
 			{
-				if (adsServices == null || adsServices.Count == 0)
+				if (adsServices == null)
 				{
 					InitAdsService();
 				}
@@ -99,9 +99,9 @@ namespace H.Framework.Ads
 
 		private void ClearQueueOfDisabledServices()
 		{
-			foreach (IAdsService service in AdsServices)
+			foreach (IAdsService service in adsQueue)
 			{
-				if (!adsQueue.Contains(service))
+				if (AdsServices.Contains(service))
 				{
 					continue;
 				}

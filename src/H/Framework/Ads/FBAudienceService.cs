@@ -25,6 +25,7 @@ namespace H.Framework.Ads
 		private bool restartLoaded;
 		private bool continueLoaded;
 		private bool currencyLoaded;
+		private bool videoCompleted;
 
 		public UnityAction<H.Common.Ads.AdsResult, string> OnAdFinish { get; set; }
 
@@ -80,20 +81,23 @@ namespace H.Framework.Ads
 			switch (type)
 			{
 				case AdType.Death:
-					StartAd(deathAd);
+					isPlayingAd = StartAd(deathAd);
 					break;
 				case AdType.Restart:
-					StartAd(restartAd);
+					isPlayingAd = StartAd(restartAd);
 					break;
 				case AdType.Rewarded:
-					StartAd(continueAd);
+					isPlayingAd = StartAd(continueAd);
 					break;
 				case AdType.Currency:
-					StartAd(currencyAd);
+					isPlayingAd = StartAd(currencyAd);
 					break;
 				default:
 					throw new ArgumentOutOfRangeException("type", type, null);
 			}
+
+			if (!isPlayingAd && OnAdFinish != null)
+				OnAdFinish(H.Common.Ads.AdsResult.Failed, AdsProvider);
 		}
 
 		private bool StartAd(AudienceNetwork.RewardedVideoAd rewardedVideo)
@@ -108,6 +112,8 @@ namespace H.Framework.Ads
 
 		private void DeathAdFinished()
 		{
+			isPlayingAd = false;
+			deathLoaded = false;
 			if (OnAdFinish != null)
 				OnAdFinish(H.Common.Ads.AdsResult.Finished, AdsProvider);
 
@@ -117,6 +123,8 @@ namespace H.Framework.Ads
 
 		private void RestartAdFinished()
 		{
+			isPlayingAd = false;
+			restartLoaded = false;
 			if (OnAdFinish != null)
 				OnAdFinish(H.Common.Ads.AdsResult.Finished, AdsProvider);
 
@@ -126,18 +134,24 @@ namespace H.Framework.Ads
 
 		private void ContinueAdFinished()
 		{
+			isPlayingAd = false;
+			continueLoaded = false;
 			if (OnAdFinish != null)
-				OnAdFinish(H.Common.Ads.AdsResult.Finished, AdsProvider);
+				OnAdFinish(videoCompleted ? H.Common.Ads.AdsResult.Finished : H.Common.Ads.AdsResult.Skipped, AdsProvider);
 
+			videoCompleted = false;
 			continueAd.Dispose();
 			continueAd = PrepareContiuneAd(config.ContinuePlacement);
 		}
 
 		private void CurrencyAdFinished()
 		{
+			isPlayingAd = false;
+			currencyLoaded = false;
 			if (OnAdFinish != null)
-				OnAdFinish(H.Common.Ads.AdsResult.Finished, AdsProvider);
+				OnAdFinish(videoCompleted ? H.Common.Ads.AdsResult.Finished : H.Common.Ads.AdsResult.Skipped, AdsProvider);
 
+			videoCompleted = false;
 			currencyAd.Dispose();
 			currencyAd = PrepareCurrencyAd(config.CurrencyPlacement);
 		}
@@ -191,6 +205,7 @@ namespace H.Framework.Ads
 			var rewarded = new AudienceNetwork.RewardedVideoAd(placement);
 
 			rewarded.Register(gameObject);
+			rewarded.RewardedVideoAdComplete = delegate () { videoCompleted = true; };
 	
 			rewarded.LoadAd();
 

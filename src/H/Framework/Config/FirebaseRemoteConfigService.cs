@@ -77,7 +77,7 @@ namespace H.Framework.Config
             while (true)
             {
                 System.TimeSpan cacheExpiration = new System.TimeSpan(fetchDelay * TimeSpan.TicksPerSecond);
-                FirebaseRemoteConfig.FetchAsync(cacheExpiration).ContinueWith(OnRemoteConfigFetchCompleted);
+                FirebaseRemoteConfig.FetchAsync(cacheExpiration).ContinueWith(OnRemoteConfigFetchCompleted, TaskScheduler.FromCurrentSynchronizationContext());
                 yield return new WaitForSeconds(fetchDelay);
             }
         }

@@ -44,7 +44,7 @@ namespace H.Framework.Leaderboards
                 DatabaseReference board = PrepareLeaderboard(gameName, mode, leaderboard, null);
                 board.Child(UId).RemoveValueAsync();
 
-                if (cachedLeaderboard.Key != gameName)
+                if (cachedLeaderboard.Key != LeaderboardsPathBuilder.BuildPath(gameName, mode, leaderboard))
                 {
                     return;
                 }
@@ -69,7 +69,7 @@ namespace H.Framework.Leaderboards
             try
             {
                 DatabaseReference board = PrepareLeaderboard(gameName, mode, leaderboard, null);
-                board.Child(uid).GetValueAsync().ContinueWith(HandleGetBestScore);
+                board.Child(uid).GetValueAsync().ContinueWith(HandleGetBestScore, TaskScheduler.FromCurrentSynchronizationContext());
             }
             catch (System.Exception ex)
             {
@@ -77,9 +77,9 @@ namespace H.Framework.Leaderboards
             }
         }
 
-        private bool TryGetCachedLeaderboard(string gameName)
+        private bool TryGetCachedLeaderboard(string gameName, string targetLeaderboard)
         {
-            if (cachedLeaderboard.Key.Equals(gameName) && cachedLeaderboard.Value.Count > 0)
+            if (cachedLeaderboard.Key.Equals(targetLeaderboard) && cachedLeaderboard.Value.Count > 0)
             {
                 HUtils.DispatchHandler(GetLeaderboardHandler, cachedLeaderboard.Value, gameName);
                 return true;
@@ -87,9 +87,9 @@ namespace H.Framework.Leaderboards
             return false;
         }
 
-        private void SaveCachedLeaderboard(string gameName, List<ScoreNode> nodes)
+        private void SaveCachedLeaderboard(string targetLeaderboard, List<ScoreNode> nodes)
         {
-            cachedLeaderboard = new KeyValuePair<string, List<ScoreNode>>(gameName, cachedLeaderboard.Value);
+            cachedLeaderboard = new KeyValuePair<string, List<ScoreNode>>(targetLeaderboard, cachedLeaderboard.Value);
             cachedLeaderboard.Value.Clear();
             cachedLeaderboard.Value.AddRange(nodes);
         }
@@ -102,7 +102,7 @@ namespace H.Framework.Leaderboards
 
         private void GetLeaderboard( string gameName, string targetLeaderboard, int entriesLimit, UnityAction<string> errorHandler)
         {
-            if (TryGetCachedLeaderboard(gameName))
+            if (TryGetCachedLeaderboard(gameName, targetLeaderboard))
             {
                 return;
             }
@@ -111,7 +111,7 @@ namespace H.Framework.Leaderboards
             {
                 DatabaseReference leaderboard = PrepareLeaderboard(targetLeaderboard, errorHandler);
                 Query query = leaderboard.OrderByChild("score").LimitToLast(entriesLimit);
-                query.GetValueAsync().ContinueWith(task => { HandleGetLeaderboard(task, gameName); });
+                query.GetValueAsync().ContinueWith(task => { HandleGetLeaderboard(task, gameName, targetLeaderboard); }, TaskScheduler.FromCurrentSynchronizationContext());
             }
             catch (System.Exception ex)
             {
@@ -121,7 +121,8 @@ namespace H.Framework.Leaderboards
 
         public void GetLeaderboard(string gameName, string mode, string leaderboard, long fromScore, int entriesCount, UnityAction<string> errorHandler)
         {
-            if (TryGetCachedLeaderboard(gameName))
+            string targetLeaderboard = LeaderboardsPathBuilder.BuildPath(gameName, mode, leaderboard);
+            if (TryGetCachedLeaderboard(gameName, targetLeaderboard))
             {
                 return;
             }
@@ -130,7 +131,7 @@ namespace H.Framework.Leaderboards
             {
                 DatabaseReference boardReference = PrepareLeaderboard(gameName, mode, leaderboard, errorHandler);
                 Query query = boardReference.OrderByChild("score").StartAt(fromScore).LimitToLast(entriesCount);
-                query.GetValueAsync().ContinueWith(task => { HandleGetLeaderboard(task, gameName); });
+                query.GetValueAsync().ContinueWith(task => { HandleGetLeaderboard(task, gameName, targetLeaderboard); }, TaskScheduler.FromCurrentSynchronizationContext());
             }
             catch (System.Exception ex)
             {
@@ -205,7 +206,7 @@ namespace H.Framework.Leaderboards
                     }
                 );
 
-                UpdateCachedScore(gameName, uid, scoreNode);
+                UpdateCachedScore(targetLeaderboard, uid, scoreNode);
             }
             catch (System.Exception ex)
             {
@@ -215,9 +216,9 @@ namespace H.Framework.Leaderboards
             GetLeaderboard(gameName, targetLeaderboard, 100, null);
         }
 
-        private void UpdateCachedScore(string gameName, string uid, ScoreNode scoreNode)
+        private void UpdateCachedScore(string targetLeaderboard, string uid, ScoreNode scoreNode)
         {
-            if (cachedLeaderboard.Key != gameName)
+            if (cachedLeaderboard.Key != targetLeaderboard)
             {
                 return;
             }
@@ -226,14 +227,17 @@ namespace H.Framework.Leaderboards
 
             if (updatedScoreIndex >= 0)
             {
-                cachedLeaderboard.Value[updatedScoreIndex] = scoreNode;
+                if (IsNewHighscore(cachedLeaderboard.Value[updatedScoreIndex].score, scoreNode.score))
+                {
+                    cachedLeaderboard.Value[updatedScoreIndex] = scoreNode;
+                }
             }
             else
             {
-                bool isBiggerThanListMin = cachedLeaderboard.Value.Last().score <= scoreNode.score;
+                bool isBiggerThanListMin = cachedLeaderboard.Value.Count == 0 || cachedLeaderboard.Value.Last().score <= scoreNode.score;
                 bool isTopHundred = cachedLeaderboard.Value.Count < 100;
                 
-                if (isBiggerThanListMin && isTopHundred)
+                if (isBiggerThanListMin || isTopHundred)
                 {
                     cachedLeaderboard.Value.Add(scoreNode);
                 }
@@ -241,14 +245,14 @@ namespace H.Framework.Leaderboards
                 {
                     return;
                 }
-
-                if (cachedLeaderboard.Value.Count > 100)
-                {
-                    cachedLeaderboard.Value.RemoveRange(100, cachedLeaderboard.Value.Count - 100);
-                }
             }
 
             cachedLeaderboard.Value.Sort((x, y) => x.score > y.score ? -1 : x.score == y.score ? 0 : 1);
+
+            if (cachedLeaderboard.Value.Count > 100)
+            {
+                cachedLeaderboard.Value.RemoveRange(100, cachedLeaderboard.Value.Count - 100);
+            }
         }
 
         private static void ApplyScore(ScoreNode scoreNode, MutableData data)
@@ -264,17 +268,17 @@ namespace H.Framework.Leaderboards
             data.Value = updatedValues;
         }
 
-        private void HandleGetLeaderboard(Task<DataSnapshot> task, string gameName)
+        private void HandleGetLeaderboard(Task<DataSnapshot> task, string gameName, string targetLeaderboard)
         {
             if (HUtils.HandleTaskError(task, onLeaderboardGetErrorHandler, "Firebase Leaderboard Faulted: {0}", "Firebase Leaderboard Canceled: {0}"))
             {
                 return;
             }
 
-            ProcessLeaderboardSnapshot(task.Result, gameName);
+            ProcessLeaderboardSnapshot(task.Result, gameName, targetLeaderboard);
         }
 
-        private void ProcessLeaderboardSnapshot(DataSnapshot snapshot, string gameName)
+        private void ProcessLeaderboardSnapshot(DataSnapshot snapshot, string gameName, string targetLeaderboard)
         {
             List<ScoreNode> scoreNodes = new List<ScoreNode>();
             foreach (DataSnapshot childSnapshot in snapshot.Children)
@@ -285,7 +289,7 @@ namespace H.Framework.Leaderboards
             }
             
             scoreNodes.Reverse();
-            SaveCachedLeaderboard(gameName, scoreNodes);
+            SaveCachedLeaderboard(targetLeaderboard, scoreNodes);
 
             HUtils.DispatchHandler(GetLeaderboardHandler, scoreNodes, gameName);
         }
@@ -332,7 +336,7 @@ namespace H.Framework.Leaderboards
         private void ProcessBestScoreSnapshot(DataSnapshot snapshot)
         {
             var dict = (Dictionary<string, object>)snapshot.Value;
-            long score = (long)dict["score"];
+            long score = dict == null ? 0 : (long)dict["score"];
             GetBestScoreHandler?.Invoke(score);
         }
 

@@ -31,6 +31,8 @@ namespace H.Framework.Windows.Extensions
                 yield return null;
             }
 
+            textField.text = targetValue.ToString();
+
             RemoveCoroutine(textField);
         }
 

@@ -87,7 +87,7 @@ namespace H.Framework.Windows.Extensions
 
             var otherRectTransformCornersRect = new Rect(
                 otherRectTransform.position.x,
-                Screen.height - otherRectTransform.position.y, otherLossyScale.x, otherLossyScale.y);
+                Screen.height - otherRectTransform.position.y - otherLossyScale.y, otherLossyScale.x, otherLossyScale.y);
 
 
             var lossyScale = Vector2.Scale(rectTransform.rect.size, rectTransform.lossyScale);

@@ -12,7 +12,7 @@ namespace H.Framework.Windows.UIHelpers
         {
             if (sortOnStart)
             {
-                var parentCanvas = GetComponentInParent<Canvas>();
+                var parentCanvas = transform.parent.GetComponentInParent<Canvas>();
                 OverrideSorting(parentCanvas);
             }
         }

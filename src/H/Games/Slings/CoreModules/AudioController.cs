@@ -34,7 +34,11 @@ namespace H.Games.Slings.CoreModules {
         }
 
         public void StopPurring() {
-            catPurring.DOFade(0, 0.5f).OnComplete(() => catPurring.Stop());
+            float volume = catPurring.volume;
+            catPurring.DOFade(0, 0.5f).OnComplete(() => {
+                catPurring.Stop();
+                catPurring.volume = volume;
+            });
         }
 
         public void PlayWallBounce() {

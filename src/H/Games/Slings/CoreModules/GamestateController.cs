@@ -45,6 +45,7 @@ namespace H.Games.Slings.CoreModules
                 gamestate.SetBestScore(score, true);
                 Save(gamestate);
                 HCommon.Leaderboards.SetScoreDefault(score);
+                return true;
             }
 
             return false;

@@ -6,6 +6,7 @@ namespace H.Games.Slings.CoreModules
     public class InputController : MonoBehaviour
     {
         private bool isBlocked = true;
+        private bool isPaused;
 
         private void Awake()
         {
@@ -16,12 +17,12 @@ namespace H.Games.Slings.CoreModules
 
         private void OnGamePaused(bool isPaused)
         {
-            isBlocked = isPaused;
+            this.isPaused = isPaused;
         }
 
         private void Update()
         {
-            if (isBlocked)
+            if (isBlocked || isPaused)
                 return;
 
             if (Input.GetMouseButtonDown(0))
@@ -47,7 +48,7 @@ namespace H.Games.Slings.CoreModules
 
         private static Vector3 GetInputPosition()
         {
-            return Input.touches[0].position;
+            return Input.mousePosition;
         }
 
         public void Unlock()

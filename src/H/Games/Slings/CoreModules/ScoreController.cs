@@ -14,6 +14,7 @@ namespace H.Games.Slings.CoreModules
         private int currentScore;
         private int bounceCounter;
         private int clearShotCounter;
+        private bool isHighscoreBeaten;
 
         public int CurrentScore => currentScore;
 
@@ -21,6 +22,7 @@ namespace H.Games.Slings.CoreModules
         {
             currentScore = 0;
             clearShotCounter = 0;
+            isHighscoreBeaten = false;
             ResetBounces();
         }
 
@@ -73,8 +75,9 @@ namespace H.Games.Slings.CoreModules
 
         private void TryToTriggerHighscore()
         {
-            if (SlingsSingleton<GamestateController>.Instance.IsBestScore(currentScore) && SlingsSingleton<GamestateController>.Instance.GetBestScore() > 0)
+            if (SlingsSingleton<GamestateController>.Instance.IsBestScore(currentScore) && SlingsSingleton<GamestateController>.Instance.GetBestScore() > 0 && !isHighscoreBeaten)
             {
+                isHighscoreBeaten = true;
                 OnHighscoreBeatenEvent.Invoke();
             }
         }

@@ -11,7 +11,13 @@ namespace H.Games.Slings.Customisation {
         [SerializeField, Range(0, 1)] private int skin;
 
         private void OnEnable() {
+            GamestateController.Instance.OnSkinChanged += UpdateSkin;
             UpdateSkin();
+        }
+
+        private void OnDisable() {
+            if (GamestateController.Instance != null)
+                GamestateController.Instance.OnSkinChanged -= UpdateSkin;
         }
 
         private void UpdateSkin() {
