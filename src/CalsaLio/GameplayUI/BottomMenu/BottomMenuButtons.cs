@@ -1,25 +1,7 @@
-using System;
-using UnityEngine;
 using CalsaLio.Core.Signals;
 using CalsaLio.Settings;
 using CalsaLio.Strange;
 using CalsaLio.Windows.Factory;
-
-namespace CalsaLio.GameplayUI.Config
-{
-    [Serializable]
-    public class GameplayUIColorData
-    {
-        public GameplayUIColorType type;
-        public Color color;
-
-        public GameplayUIColorData(GameplayUIColorType type, Color color)
-        {
-            this.type = type;
-            this.color = color;
-        }
-    }
-}
 
 namespace CalsaLio.GameplayUI.BottomMenu
 {
