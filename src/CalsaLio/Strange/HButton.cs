@@ -107,7 +107,7 @@ namespace CalsaLio.Strange
                 return;
             }
 
-            ScaleAnimating(Vector3.one * 1f, holdAnimationTime)
+            ScaleAnimating(Vector3.one, holdAnimationTime)
                 .SetEase(Ease.InBack);
         }
 

@@ -37,9 +37,9 @@ namespace CalsaLio.Ads.Commands
         private bool ShouldShowAd()
         {
             var isFirstTime = lifetimeStatistics.AdsDisplayedCount == 0;
-            var shouldShowAd = isFirstTime ? Config.FirstAdShowParameters : Config.NextAdsShowParameters;
+            var showParameters = isFirstTime ? Config.FirstAdShowParameters : Config.NextAdsShowParameters;
 
-            return ShouldShowAd(shouldShowAd);
+            return ShouldShowAd(showParameters);
         }
 
         private bool ShouldShowAd(InterstitialShowParameters showParameters)
@@ -59,9 +59,7 @@ namespace CalsaLio.Ads.Commands
             
             // Unscaled time keeps counting while timeScale is changed, matching the value
             // UpdateLastAdTimeCommand stores.
-            var lastAdTimeFromNow = Time.unscaledTime - lastAdTime;
-
-            return lastAdTimeFromNow;
+            return Time.unscaledTime - lastAdTime;
         }
 
         private int GetDeathsFromLastAdViewed()
@@ -69,10 +67,8 @@ namespace CalsaLio.Ads.Commands
             var lastAdDeathsCount = Config.AllAdsResetCounter
                 ? sessionStatistics.AdsDeathStatistics.LastAdDeathsCount
                 : sessionStatistics.AdsDeathStatistics.LastInterstitialAdDeathsCount;
-            
-            var deathsFromLastAd = sessionStatistics.DeathsCount - lastAdDeathsCount;
 
-            return deathsFromLastAd;
+            return sessionStatistics.DeathsCount - lastAdDeathsCount;
         }
     }
 }

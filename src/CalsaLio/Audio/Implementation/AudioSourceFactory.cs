@@ -31,9 +31,8 @@ namespace CalsaLio.Audio.Implementation
             get
             {
                 if (mixerConfig != null) return mixerConfig;
-                var config = Resources.Load<AudioMixerConfig>("AudioMixerConfig");
-                mixerConfig = config;
-                return config;
+                mixerConfig = Resources.Load<AudioMixerConfig>("AudioMixerConfig");
+                return mixerConfig;
             }
         }
 

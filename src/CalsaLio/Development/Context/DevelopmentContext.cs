@@ -57,8 +57,7 @@ namespace CalsaLio.Development.Context
             
             // Dispatching after base.Launch runs the four Add commands in sequence once all
             // bindings exist.
-            var initActionsSignal = injectionBinder.GetInstance<InitDevActionsSignal>();
-            initActionsSignal.Dispatch();
+            injectionBinder.GetInstance<InitDevActionsSignal>().Dispatch();
         }
     }
 }

@@ -30,14 +30,12 @@ namespace CalsaLio.Economy.RetentionBonus
         
         private void StartAnimations()
         {
-            var duration = rosettesAngularLoopDuration;
-            
             rosettesSequence = DOTween.Sequence();
             rosettesSequence.Append(rightRosetteTransform
-                .DOBlendableLocalRotateBy(fullLapRotationValue, duration, RotateMode.LocalAxisAdd)
+                .DOBlendableLocalRotateBy(fullLapRotationValue, rosettesAngularLoopDuration, RotateMode.LocalAxisAdd)
                 .SetEase(Ease.Linear));
             rosettesSequence.Join(leftRosetteTransform
-                .DOBlendableLocalRotateBy(fullLapRotationValue * -1, duration, RotateMode.LocalAxisAdd)
+                .DOBlendableLocalRotateBy(fullLapRotationValue * -1, rosettesAngularLoopDuration, RotateMode.LocalAxisAdd)
                 .SetEase(Ease.Linear));
             rosettesSequence.SetLoops(-1);
             rosettesSequence.Play();

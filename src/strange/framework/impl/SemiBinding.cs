@@ -60,10 +60,9 @@ namespace strange.framework.impl
                 }
                 // This grows the array by one, copying the old entries and leaving the last slot
                 // for o. For example, length 2 becomes 3, with o placed at index 2.
-                var tempValue = (object[]) objectValue;
-                var newVal = tempValue.Length;
-                objectValue = new object[newVal + 1];
-                tempValue.CopyTo(objectValue, 0);
+                var oldValue = objectValue;
+                objectValue = new object[oldValue.Length + 1];
+                oldValue.CopyTo(objectValue, 0);
             }
             objectValue[objectValue.Length - 1] = o;
             return this;
@@ -133,8 +132,7 @@ namespace strange.framework.impl
         {
             // Copies into an array one shorter, skipping splicePos. For example, removing index 1
             // from [a,b,c] copies a to 0, then c with shift -1 to index 1, giving [a,c].
-            var tempValue = (object[]) objectValue;
-            var newValue = new object[tempValue.Length - 1];
+            var newValue = new object[objectValue.Length - 1];
             var shift = 0;
             var len = objectValue.Length;
             for (int i = 0; i < len; i++)

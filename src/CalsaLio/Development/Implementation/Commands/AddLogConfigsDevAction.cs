@@ -17,13 +17,11 @@ namespace CalsaLio.Development.Implementation.Commands
 
 		private void LogConfigs()
 		{
-			var window = configsWindow;
-
 			var configs = Resources.FindObjectsOfTypeAll<AbstractConfig>().OrderBy(x => x.ConfigID).ToArray();
-			window.PopulateConfigs(configs);
+			configsWindow.PopulateConfigs(configs);
 
 			var fetchTime = FirebaseRemoteConfigService.LastFetchTime;
-			window.SetLastFetch(fetchTime);
+			configsWindow.SetLastFetch(fetchTime);
 			
 			foreach (var config in configs)
 			{
@@ -32,7 +30,7 @@ namespace CalsaLio.Development.Implementation.Commands
 				Debug.Log(message);
 			}
 
-			window.Show();
+			configsWindow.Show();
 		}
 	}
 }

@@ -39,7 +39,7 @@ namespace CalsaLio.Development.Implementation.FPS
 			accum += fps;
 			frames++;
 
-			if (!(timeLeft <= 0f))
+			if (timeLeft > 0f)
 			{
 				return;	
 			}

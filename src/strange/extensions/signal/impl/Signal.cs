@@ -33,8 +33,7 @@ namespace strange.extensions.signal.impl
 
         public override List<Type> GetTypes()
         {
-            var tempList = new List<Type> {typeof(T), typeof(U), typeof(V), typeof(W)};
-            return tempList;
+            return new List<Type> {typeof(T), typeof(U), typeof(V), typeof(W)};
         }
 
         public void Dispatch(T type1, U type2, V type3, W type4)
