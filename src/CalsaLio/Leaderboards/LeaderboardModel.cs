@@ -47,7 +47,7 @@ namespace CalsaLio.Leaderboards
 
         private List<LeaderboardNodeData> SortLeaderboardList(List<LeaderboardNodeData> list)
         {
-            return leaderboardData
+            return list
                 .OrderByDescending(q => q.Score)
                 .ThenByDescending(q => q.IsMyNode)
                 .ToList();

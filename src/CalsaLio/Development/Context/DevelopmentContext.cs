@@ -16,14 +16,14 @@ namespace CalsaLio.Development.Context
 {
     public class DevelopmentContext : HContext
     {
-        private readonly DevelopmentContextView devContext;
+        private readonly DevelopmentContextView devContextView;
         
         public DevelopmentContext(MonoBehaviour view) : base(view)
         {
             // The view's spawners and softCurrencyValue feed the value bindings made in
             // mapBindings.
-            devContext = view as DevelopmentContextView;
-            devContext.SpawnActivator();
+            devContextView = view as DevelopmentContextView;
+            devContextView.SpawnActivator();
         }
 
         protected override void mapBindings()
@@ -37,10 +37,10 @@ namespace CalsaLio.Development.Context
 
             // The int is bound by name, so only injections asking for DevKeys.SoftCurrencyValue
             // receive it.
-            injectionBinder.Bind<int>().ToValue(devContext.SoftCurrencyValue).ToName(DevKeys.SoftCurrencyValue);
-            injectionBinder.Bind<FPSCounterText>().ToValue(devContext.FPS);
-            injectionBinder.Bind<IDevButtons>().ToValue(devContext.DevButtons);
-            injectionBinder.Bind<ConfigsWindow>().ToValue(devContext.ConfigsWindow);
+            injectionBinder.Bind<int>().ToValue(devContextView.SoftCurrencyValue).ToName(DevKeys.SoftCurrencyValue);
+            injectionBinder.Bind<FPSCounterText>().ToValue(devContextView.FPS);
+            injectionBinder.Bind<IDevButtons>().ToValue(devContextView.DevButtons);
+            injectionBinder.Bind<ConfigsWindow>().ToValue(devContextView.ConfigsWindow);
 
             // InSequence placed before the To calls still applies to the whole binding.
             commandBinder.Bind<InitDevActionsSignal>()
