@@ -12,7 +12,7 @@ using JetBrains.Annotations;
 using UnityEngine;
 
 namespace CalsaLio.Profile {
-    [UsedImplicitlyAttribute]
+    [UsedImplicitly]
     public class ProfileModel : IProfileModel {
         private const string NICKNAME_KEY = "CalsaLio.Profile.Nickname";
         private const string AVATAR_KEY = "CalsaLio.Profile.Avatar";

@@ -9,7 +9,7 @@ using JetBrains.Annotations;
 using Object = UnityEngine.Object;
 
 namespace CalsaLio.Save {
-    [UsedImplicitlyAttribute]
+    [UsedImplicitly]
     public class CustomSaveModel : ICustomSaveModel {
         private const string PATH_PATTERN = "CalsaLio.CustomSave.{0}";
         

@@ -7,7 +7,7 @@ using CalsaLio.Utils.PlayerPrefs;
 using JetBrains.Annotations;
 
 namespace CalsaLio.Score {
-    [UsedImplicitlyAttribute]
+    [UsedImplicitly]
     public class ScoreModel : IScoreModel {
         private const string BEST_SCORE_KEY = "CalsaLio.Game.BestScore";
         

@@ -6,7 +6,7 @@ using CalsaLio.Purchases.API;
 using JetBrains.Annotations;
 
 namespace CalsaLio.Purchases.Implementation {
-    [UsedImplicitlyAttribute]
+    [UsedImplicitly]
     public class NullPurchasesModel : IPurchasesModel {
         public void Init() { }
         public void BuyProduct(ProductIdType productIdType, string productId = "") { }

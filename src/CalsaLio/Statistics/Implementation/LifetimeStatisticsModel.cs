@@ -9,7 +9,7 @@ using CalsaLio.Utils.PlayerPrefs;
 using JetBrains.Annotations;
 
 namespace CalsaLio.Statistics.Implementation {
-    [UsedImplicitlyAttribute]
+    [UsedImplicitly]
     public class LifetimeStatisticsModel : ILifetimeStatistics {
         private const string KEY_BASE = "CalsaLio.Statistics.";
 

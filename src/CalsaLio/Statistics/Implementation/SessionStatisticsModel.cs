@@ -7,7 +7,7 @@ using CalsaLio.Statistics.API;
 using JetBrains.Annotations;
 
 namespace CalsaLio.Statistics.Implementation {
-    [UsedImplicitlyAttribute]
+    [UsedImplicitly]
     public class SessionStatisticsModel : ISessionStatistics {
         private readonly AdsDeathStatistics adsDeathStatistics = new AdsDeathStatistics();
         private readonly AdsTimeStatistics adsTimeStatistics = new AdsTimeStatistics();

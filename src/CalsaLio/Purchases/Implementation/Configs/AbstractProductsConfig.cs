@@ -35,13 +35,10 @@ namespace CalsaLio.Purchases.Implementation.Configs {
 
         #endregion
     }
-}
-namespace CalsaLio.Purchases.Implementation.Configs {
+
     [CreateAssetMenu(fileName = "CustomProductsConfig.asset", menuName = "CalsaLio/Purchases/CustomProductsConfig")]
     public class CustomProductsConfig : AbstractProductsConfig { }
-}
 
-namespace CalsaLio.Purchases.Implementation.Configs {
     [CreateAssetMenu(fileName = "SharedProductsConfig.asset", menuName = "CalsaLio/Purchases/SharedProductsConfig")]
     public class SharedProductsConfig : AbstractProductsConfig { }
 }
