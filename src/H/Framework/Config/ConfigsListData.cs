@@ -61,8 +61,7 @@ namespace H.Framework.Config {
             var validConfigs = configs.Where(x => x != null);
             var configTypes = validConfigs.Select(x => x.GetType());
             var missingConfigTypes = allConfigTypes.Where(x => !configTypes.Contains(x));
-            var missingConfigTypeNames = missingConfigTypes.Select(x => x.Name).ToArray();
-            return missingConfigTypeNames;
+            return missingConfigTypes.Select(x => x.Name).ToArray();
         }
 
         private static IEnumerable<Type> GetOnlyNeededTypes(IEnumerable<Type> assignableTypes)

@@ -11,7 +11,7 @@ namespace H.Framework.GDPR
     {
         private const string GDPR_ACCEPTED = "gdprAccepted";
         
-        [SpaceAttribute]
+        [Space]
         [SerializeField]
         private bool useLinks;
         [SerializeField]

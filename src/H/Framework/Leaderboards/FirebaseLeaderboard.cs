@@ -301,8 +301,7 @@ namespace H.Framework.Leaderboards
             string avatarUrl = GetStringFromDict(source, "avatarUrl", "-1");
             long timestamp = GetLongFromDict(source, "timestamp");
 
-            ScoreNode node = new ScoreNode(score, displayName, avatarUrl, timestamp, uid);
-            return node;
+            return new ScoreNode(score, displayName, avatarUrl, timestamp, uid);
         }
 
         private static long GetLongFromDict(IDictionary<string, object> dict, string key, long defValue = -1)

@@ -110,8 +110,7 @@ namespace H.Internal.Windows.InGameWindows.CurrencyAddAnimation
             float randDistCoff = 0.25f;
             float randDist = Vector2.Distance(start, end) * randDistCoff;
             Vector2 offsetRandPoint = perpendicualr * randDist * Random.Range(-1f, 1f);
-            Vector2 randPoint = middlePoint + offsetRandPoint;
-            return randPoint;
+            return middlePoint + offsetRandPoint;
         }
 
         private void OnCoinEndMove()
