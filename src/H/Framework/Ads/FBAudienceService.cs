@@ -163,12 +163,12 @@ namespace H.Framework.Ads
 
 		private void InitAdsService()
 		{
-			var c = CalsaLio.Config.GetConfig<AdsConfig>().FbAudienceConfig;
+			var audienceConfig = CalsaLio.Config.GetConfig<AdsConfig>().FbAudienceConfig;
 
-			deathAd = PrepareDeathAd(c.DeathPlacement);
-			restartAd = PrepareRestartAd(c.RestartPlacement);
-			continueAd = PrepareContiuneAd(c.ContinuePlacement);
-			currencyAd = PrepareCurrencyAd(c.CurrencyPlacement);
+			deathAd = PrepareDeathAd(audienceConfig.DeathPlacement);
+			restartAd = PrepareRestartAd(audienceConfig.RestartPlacement);
+			continueAd = PrepareContiuneAd(audienceConfig.ContinuePlacement);
+			currencyAd = PrepareCurrencyAd(audienceConfig.CurrencyPlacement);
 
 			isInitialized = true;
 		}

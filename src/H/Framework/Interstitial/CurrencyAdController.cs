@@ -88,7 +88,7 @@ namespace H.Framework.Interstitial
             }
         }
 
-        private void CurrencyAdResult(AdsResult result, string arg1, Action<long, int> onCurrencyAdd)
+        private void CurrencyAdResult(AdsResult result, string adsProvider, Action<long, int> onCurrencyAdd)
         {
             if (result == AdsResult.Finished)
             {

@@ -108,7 +108,7 @@ namespace H.Framework.Interstitial
             lastGameAdInSession = sessionGamesPlayed;
         }
 
-        public  void ResultCallback(AdsResult result, string arg1)
+        public  void ResultCallback(AdsResult result, string adsProvider)
         {
             OnInterstitialShown();
         }

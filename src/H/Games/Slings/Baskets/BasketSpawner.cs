@@ -48,11 +48,11 @@ namespace H.Games.Slings.Baskets
             Vector2 position = GetPosition(playParams);
             Quaternion rotation = GetRotation(playParams.Basket.RotationAngles);
 
-            Basket go = Instantiate(playParams.Basket, position, rotation);
+            Basket basket = Instantiate(playParams.Basket, position, rotation);
 
-            DecideAboutCoins(go, playParams);
+            DecideAboutCoins(basket, playParams);
 
-            return go;
+            return basket;
         }
 
         private void SetUpQueue()
@@ -119,9 +119,8 @@ namespace H.Games.Slings.Baskets
         private Quaternion GetRotation(List<int> rotationAngles)
         {
             float zAngle = rotationAngles.Count == 0 ? 0 : rotationAngles.GetRandom() * Mathf.Sign(transform.position.x - Core.Game.CurrentBasket.transform.position.x);
-            Quaternion rotation = Quaternion.Euler(0, 0, zAngle);
 
-            return rotation;
+            return Quaternion.Euler(0, 0, zAngle);
         }
 
         private void DecideAboutCoins(Basket b, BasketSpawnData spawnData)

@@ -17,10 +17,10 @@ namespace H.Games.Slings.Baskets
         {
             List<BasketSpawnConfig> inRange = basketsPresets.Where(x => x.IsTypeOf(type) && SlingsUtils.IsInRange(Core.ScoreController.CurrentScore, x.SpawnPointsRange)).OrderBy(x => x.SpawnPropabilityWeight).ToList();
 
-            return GetRandomByType(inRange);
+            return GetRandomByWeight(inRange);
         }
 
-        static BasketSpawnConfig GetRandomByType(List<BasketSpawnConfig> data)
+        static BasketSpawnConfig GetRandomByWeight(List<BasketSpawnConfig> data)
         {
             int total = 0;
 

@@ -5,14 +5,14 @@ namespace H.Games.Slings.Development
 {
     public class PresetName : MonoBehaviour
     {
-        private Text t;
+        private Text nameText;
 
         private void Awake() {
             DestroyMe();
         }
 
         public void SetPresetName(string name) {
-            t.text = name;
+            nameText.text = name;
         }
 
         public void DestroyMe() {
