@@ -17,7 +17,7 @@ namespace H.Games.Slings.CoreModules {
         public float LeftScreenBound;
         public float RightScreenBound;
 
-        private Vector3 CameraSizeOffset => new Vector2(0, Camera.main.orthographicSize - 50);
+        private Vector3 CameraSizeOffset => new Vector2(0, Camera.main.orthographicSize - CameraManager.DEFAULT_SIZE);
 
         private bool first = true;
         private void Start() {
